@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace ImageTool
+{
+    public partial class ImageTool : Form, DownloadInterface, RtkUtils.AlarmInterface
+    {
+
+    }
+}
