@@ -64,14 +64,14 @@ namespace ImageTool
 
                 if (errnoRom != UErrno.OK)
                 {
-                    AlarmUtils.HandleAlarm(this, AlarmLevel.Alarm, "Fail to change supported Flash size: {0}", errnoRom);
+                    AlarmUtils.HandleAlarm(this, AlarmLevel.Error, "Fail to change supported Flash size: {0}", errnoRom);
                 }
 
                 e.Result = errnoRom;
             }
             catch (Exception ex)
             {
-                AlarmUtils.HandleAlarm(this, AlarmLevel.Alarm, "Fail to change supported Flash size: " + ex.Message);
+                AlarmUtils.HandleAlarm(this, AlarmLevel.Error, "Fail to change supported Flash size: " + ex.Message);
 
                 e.Result = -1;
             }

@@ -17,9 +17,9 @@ namespace ImageTool
         private int Uburn_QueryDeviceInfo()
         {
             int ret = mUBurn.Query(ref mDeviceInfo, mRtSettings.ProgramConfig);
-            if (ret != UErrno.RET_SUCCESS)
+            if (ret != UErrno.OK)
             {
-                HandleAlarm(AlarmLevel.ERROR, "Fail to query device info: {0}.", UErrno.GetErrorText(ret));
+                HandleAlarm(AlarmLevel.Error, "Fail to query device info: {0}.", UErrno.GetErrorText(ret));
                 return ret;
             }
 
@@ -28,7 +28,7 @@ namespace ImageTool
             Download_UpdateLog(string.Format("* ImageType:0x{0:X4}\n", mDeviceInfo.ImageType));
             Download_UpdateLog(string.Format("* CmdSetVersion:{0}.{1}\n", (mDeviceInfo.CmdSetVersion >> 8) & 0xFF, mDeviceInfo.CmdSetVersion & 0xFF));
 
-            if (mDeviceInfo.BootMediaType == RtkFlashType.FLASH_NAND)
+            if (mDeviceInfo.BootMediaType == RtkFlashType.NandFlash)
             {
                 Download_UpdateLog("* BootMediaType:NAND\n");
                 Download_UpdateLog(string.Format("* FlashMID:0x{0:X2}\n", mDeviceInfo.FlashMID));
@@ -65,18 +65,18 @@ namespace ImageTool
             if (mDeviceInfo.BootMediaType != mDeviceProfile.Flash)
             {
                 string s1 = string.Format("Flash type mis-match:\n* Device: {0}\n* Device Profile: {1}\n", mDeviceInfo.BootMediaType.ToString(), mDeviceProfile.Flash.ToString());
-                HandleAlarm(AlarmLevel.ERROR, "{0}Please select a proper device profile for the attached device.", s1);
+                HandleAlarm(AlarmLevel.Error, "{0}Please select a proper device profile for the attached device.", s1);
                 Download_UpdateLog("ERROR: " + s1);
-                return UErrno.RET_RTK_INCOMPATIBLE;
+                return UErrno.SYS_PARAM;
             }
 
-            if (mDeviceInfo.BootMediaType == RtkFlashType.FLASH_NAND)
+            if (mDeviceInfo.BootMediaType == RtkFlashType.NandFlash)
             {
                 if (mDeviceInfo.FlashReqHostEccLevel > 0)
                 {
-                    HandleAlarm(AlarmLevel.ERROR, "Unsupported NAND flash model, which has no internal ECC and requires {0} bit host ECC.", mDeviceInfo.FlashReqHostEccLevel);
+                    HandleAlarm(AlarmLevel.Error, "Unsupported NAND flash model, which has no internal ECC and requires {0} bit host ECC.", mDeviceInfo.FlashReqHostEccLevel);
                     Download_UpdateLog("ERROR: Unsupported NAND flash model!\n");
-                    return UErrno.RET_RTK_INCOMPATIBLE;
+                    return UErrno.SYS_PARAM;
                 }
 
                 // update image path settings
@@ -90,9 +90,9 @@ namespace ImageTool
 
                         if (startAddr % mDeviceInfo.FlashBlockSize != 0 || endAddr % mDeviceInfo.FlashBlockSize != 0)
                         {
-                            HandleAlarm(AlarmLevel.ERROR, "{0} address range 0x{1:X8}-0x{2:X8} not aligned to NAND block size 0x{3:X}.", name, startAddr, endAddr, mDeviceInfo.FlashBlockSize);
+                            HandleAlarm(AlarmLevel.Error, "{0} address range 0x{1:X8}-0x{2:X8} not aligned to NAND block size 0x{3:X}.", name, startAddr, endAddr, mDeviceInfo.FlashBlockSize);
                             Download_UpdateLog(string.Format("ERROR: {0} address range not aligned\n", name));
-                            return UErrno.RET_RTK_INCOMPATIBLE;
+                            return UErrno.SYS_PARAM;
                         }
                     }
                 }
@@ -123,7 +123,7 @@ namespace ImageTool
                 }
 
                 ret = mUBurn.NAND_ReadStatusRegister(0xF, 0xA0, out protection);
-                if (ret == UErrno.RET_SUCCESS)
+                if (ret == UErrno.OK)
                 {
                     if ((protection & protectionMask) != 0)
                     {
@@ -137,10 +137,10 @@ namespace ImageTool
                 byte[] status = new byte[2];
                 byte protectionMask = 0x3C;
                 byte srIndex = 0x05;
-                int length = 1;
+                byte length = 1;
 
                 ret = mUBurn.NOR_ReadStatusRegister(ref status, srIndex, length);
-                if (ret == UErrno.RET_SUCCESS)
+                if (ret == UErrno.OK)
                 {
                     protection = status[0];
                     if ((protection & protectionMask) != 0)
@@ -162,7 +162,7 @@ namespace ImageTool
             bool isLocked;
 
             ret = UBurn_CheckFlashLock(out isLocked, out protection);
-            if (ret != UErrno.RET_SUCCESS)
+            if (ret != UErrno.OK)
             {
                 Download_UpdateLog(string.Format("ERROR: Flash protection check fail({0})!\n", ret));
                 return ret;
@@ -172,25 +172,25 @@ namespace ImageTool
             {
                 // Block protection detected
                 Download_UpdateLog("WARNING: Flash block protection detected!\n");
-                if (followUpAction == FlashProtectionProcess.NONE)
+                if (followUpAction == RtSettings.FlashProtectionProcessPrompt)
                 {
                     followUpAction = ConfirmFlashProtectionProcess(protection, isErase);
                 }
-                if (followUpAction == FlashProtectionProcess.UNLOCK)
+                if (followUpAction == RtSettings.FlashProtectionProcessUnlock)
                 {
                     needUnlock = true;
                     Download_UpdateLog("Remove the flash block protection...\n");
                     ret = UBurn_UnlockFlash();
-                    if (ret != UErrno.RET_SUCCESS)
+                    if (ret != UErrno.OK)
                     {
                         Download_UpdateLog("ERROR: Fail to remove the flash block protection!\n");
                         return ret;
                     }
                 }
-                else if (followUpAction == FlashProtectionProcess.ABORT)
+                else if (followUpAction == RtSettings.FlashProtectionProcessAbort)
                 {
                     Download_UpdateLog("WARNING: Operation aborted for block protection.\n");
-                    return UErrno.RET_CANCEL;
+                    return UErrno.SYS_CANCEL;
                 }
                 else
                 {
@@ -198,7 +198,7 @@ namespace ImageTool
                 }
             }
 
-            return UErrno.RET_SUCCESS;
+            return UErrno.OK;
         }
 
         private int UBurn_UnlockFlash()
@@ -241,7 +241,7 @@ namespace ImageTool
 
         private int ConfirmFlashProtectionProcess(byte protection, bool isErase)
         {
-            int followUpAction = FlashProtectionProcess.NONE;
+            int followUpAction = RtSettings.FlashProtectionProcessPrompt;
             if (this.InvokeRequired)
             {
                 followUpAction = (int)this.Invoke(new ConfirmFlashProtectionDelegate(HandleConfirmFlashProtectionProcess), protection, isErase);
@@ -263,12 +263,12 @@ namespace ImageTool
 
             if (Uburn_IsNand())
             {
-                return UErrno.RET_SUCCESS;
+                return UErrno.OK;
             }
 
             // Read eFuse from floader preset environment, exclude from progress indicator
-            ret = mUBurn.OtpReadLogicalMap(0, (uint)mDeviceProfile.LogicalEfuseLen, ref efuse);
-            if (ret != UErrno.RET_SUCCESS)
+            ret = mUBurn.OtpReadLogicalMap(0, mDeviceProfile.LogicalEfuseLen, ref efuse);
+            if (ret != UErrno.OK)
             {
                 Download_UpdateLog("ERROR: Fail to read eFuse ({0})!\n", UErrno.GetErrorText(ret));
                 return ret;
@@ -306,17 +306,17 @@ namespace ImageTool
 
             if (Uburn_IsNand())
             {
-                return UErrno.RET_SUCCESS;
+                return UErrno.OK;
             }
 
             if (worker.CancellationPending)
             {
-                return UErrno.RET_CANCEL;
+                return UErrno.SYS_CANCEL;
             }
 
             // Read eFuse from floader preset environment
-            ret = mUBurn.OtpReadLogicalMap(0, (uint)mDeviceProfile.LogicalEfuseLen, ref efuse);
-            if (ret != UErrno.RET_SUCCESS)
+            ret = mUBurn.OtpReadLogicalMap(0, mDeviceProfile.LogicalEfuseLen, ref efuse);
+            if (ret != UErrno.OK)
             {
                 Download_UpdateLog("ERROR: Fail to read eFuse ({0})!\n", UErrno.GetErrorText(ret));
                 return ret;
@@ -324,7 +324,7 @@ namespace ImageTool
 
             if (worker.CancellationPending)
             {
-                return UErrno.RET_CANCEL;
+                return UErrno.SYS_CANCEL;
             }
 
             // For NOR supports more than 16MB
@@ -336,7 +336,7 @@ namespace ImageTool
                 if (((efValue >> 1) & 0x1) == (int)mode)
                 {
                     Download_UpdateLog("No need to change supported Flash size\n");
-                    return UErrno.RET_SUCCESS;
+                    return UErrno.OK;
                 }
                 else
                 {
@@ -353,7 +353,7 @@ namespace ImageTool
                 else
                 {
                     Download_UpdateLog("No need to change default supported Flash size\n");
-                    return UErrno.RET_SUCCESS;
+                    return UErrno.OK;
                 }
             }
 
@@ -361,14 +361,14 @@ namespace ImageTool
 
             if (worker.CancellationPending)
             {
-                return UErrno.RET_CANCEL;
+                return UErrno.SYS_CANCEL;
             }
 
             Download_UpdateLog("Program eFuse to change supported Flash size to {0}16MB...\n", mode == SpicAddrMode.FourByteMode ? ">" : "<=");
 
             // Write eFuse from floader preset environment
-            ret = mUBurn.OtpWriteLogicalMap((uint)index, 1, ref efuse);
-            if (ret != UErrno.RET_SUCCESS)
+            ret = mUBurn.OtpWriteLogicalMap(index, 1, ref efuse);
+            if (ret != UErrno.OK)
             {
                 Download_UpdateLog("ERROR: Fail to program eFuse[0x{0:X}] ({1})!\n", index, UErrno.GetErrorText(ret));
                 return ret;
@@ -376,12 +376,12 @@ namespace ImageTool
 
             if (worker.CancellationPending)
             {
-                return UErrno.RET_CANCEL;
+                return UErrno.SYS_CANCEL;
             }
 
             // Verify programming
-            ret = mUBurn.OtpReadLogicalMap(0, (uint)mDeviceProfile.LogicalEfuseLen, ref efuse);
-            if (ret != UErrno.RET_SUCCESS)
+            ret = mUBurn.OtpReadLogicalMap(0, mDeviceProfile.LogicalEfuseLen, ref efuse);
+            if (ret != UErrno.OK)
             {
                 Download_UpdateLog("ERROR: Fail to read eFuse ({0})!\n", UErrno.GetErrorText(ret));
                 return ret;
@@ -391,7 +391,7 @@ namespace ImageTool
             if (((efValue >> 1) & 0x1) == (int)mode)
             {
                 Download_UpdateLog("Program eFuse done\n");
-                return UErrno.RET_SUCCESS;
+                return UErrno.OK;
             }
             else
             {
@@ -421,7 +421,14 @@ namespace ImageTool
                 Download_UpdateLog("USB download started...\n");
 
                 ret = Download_UsbPrepare(mUBurnWorker);
-                if (ret != UErrno.RET_SUCCESS)
+                if (ret != UErrno.OK)
+                {
+                    e.Result = ret;
+                    return;
+                }
+
+                ret = UBurn_CheckFlashAccessOver16MB();
+                if (ret != UErrno.OK)
                 {
                     e.Result = ret;
                     return;
@@ -429,13 +436,13 @@ namespace ImageTool
 
                 if (mUBurnWorker.CancellationPending)
                 {
-                    e.Result = UErrno.RET_CANCEL;
+                    e.Result = UErrno.SYS_CANCEL;
                     return;
                 }
 
                 // Check flash block protection and unlock if user selected
                 ret = UBurn_CheckAndProcessFlashLock(false, out needUnlock, out flashProtection);
-                if (ret != UErrno.RET_SUCCESS)
+                if (ret != UErrno.OK)
                 {
                     e.Result = ret;
                     return;
@@ -443,7 +450,7 @@ namespace ImageTool
 
                 if (mUBurnWorker.CancellationPending)
                 {
-                    e.Result = UErrno.RET_CANCEL;
+                    e.Result = UErrno.SYS_CANCEL;
                     return;
                 }
 
@@ -455,18 +462,18 @@ namespace ImageTool
                 {
                     Download_UpdateLog("Restore the flash block protection...\n");
                     extRet = UBurn_LockFlash(flashProtection);
-                    if (extRet != UErrno.RET_SUCCESS)
+                    if (extRet != UErrno.OK)
                     {
                         Download_UpdateLog(string.Format("ERROR: Fail to restore the flash block protection ({0})!\n", extRet));
                     }
                 }
 
-                if (ret != UErrno.RET_SUCCESS)
+                if (ret != UErrno.OK)
                 {
                     e.Result = ret;
                     return;
                 }
-                else if (extRet != UErrno.RET_SUCCESS)
+                else if (extRet != UErrno.OK)
                 {
                     e.Result = extRet;
                     return;
@@ -487,14 +494,14 @@ namespace ImageTool
                     NextOp = 2;
                 }
                 ret = mUBurn.NextOperation(NextOp, Param);
-                if (ret != UErrno.RET_SUCCESS)
+                if (ret != UErrno.OK)
                 {
                     Download_UpdateLog("WARNING: NEXTOP fail ({0})!\n", ret);
                 }
             }
             catch (Exception ex)
             {
-                e.Result = UErrno.RET_IO_ERROR;
+                e.Result = UErrno.SYS_HW;
 
                 Console.WriteLine("USB download exception: " + ex.Message);
             }
@@ -519,7 +526,7 @@ namespace ImageTool
                 {
                     ret = mUBurn.Transfer(buf, 0, len, 2048, addr, true);
 
-                    if (ret != UErrno.RET_SUCCESS)
+                    if (ret != UErrno.OK)
                     {
                         break;
                     }
@@ -535,7 +542,7 @@ namespace ImageTool
                 input.Close();
             }
 
-            if (ret == UErrno.RET_SUCCESS)
+            if (ret == UErrno.OK)
             {
                 Console.WriteLine("Floader TX done: image length = {0} TX size = {1}", imageLen, txSum);
             }
@@ -582,14 +589,14 @@ namespace ImageTool
                         if (pos >= endAddr)
                         {
                             Console.WriteLine("Image TX fail: overrange addr = 0x{0:X} end addr = 0x{1:X}", pos, endAddr);
-                            ret = UErrno.RET_RTK_OVERSIZE;
+                            ret = UErrno.SYS_OVERRANGE;
                             break;
                         }
 
                         // transfer must be page-aligned
                         ret = mUBurn.Transfer(buf, 0, len, pageSize, pos, false);
 
-                        if (ret == UErrno.RET_SUCCESS)
+                        if (ret == UErrno.OK)
                         {
                             currBlockAddr = UBurn_GetBlockAlignedNandAddress(pos);
                             pos += mDeviceInfo.FlashPageSize;
@@ -609,7 +616,7 @@ namespace ImageTool
                             }
                             len = input.Read(buf, 0, pageSize);
                         }
-                        else if (UErrno.RET_USB_NAND_TRANSFER_BAD_BLOCK == ret || UErrno.RET_USB_NAND_TRANSFER_BAD_BLOCK2 == ret)
+                        else if (UErrno.DEV_NAND_BAD_BLOCK == ret || UErrno.DEV_NAND_WORN_BLOCK == ret)
                         {
                             /* rollback when bad block since next block addr already assigned to pos */
                             Console.WriteLine("STX rollback from ADDR=0x{0:X8} txSum={1:X}", pos, txSum);
@@ -641,7 +648,7 @@ namespace ImageTool
                     while (len > 0)
                     {
                         ret = mUBurn.Transfer(buf, 0, len, pageSize, pos, false);
-                        if (ret != UErrno.RET_SUCCESS)
+                        if (ret != UErrno.OK)
                         {
                             Console.WriteLine("Image TX error: addr = {0:X8} TX size = {1:X}", pos, txSum);
                             break;
@@ -659,7 +666,7 @@ namespace ImageTool
                     }
                 }
 
-                if (ret == UErrno.RET_SUCCESS)
+                if (ret == UErrno.OK)
                 {
                     Download_UpdateLog(imageName + " download done.\n");
                 }
@@ -679,10 +686,10 @@ namespace ImageTool
             ret = mUBurn.Handshake();
             switch (ret)
             {
-                case UErrno.RET_SUCCESS:
+                case UErrno.OK:
                     break;
 
-                case UErrno.RET_RTK_USB_NOT_PRIVILEGED:
+                case UErrno.SYS_PERM:
                     break;
 
                 default:
@@ -701,7 +708,7 @@ namespace ImageTool
             string path = GetFloaderPath();
             if (path == null)
             {
-                return UErrno.RET_CANCEL;
+                return UErrno.SYS_CANCEL;
             }
 
             // reset TX state
@@ -709,7 +716,7 @@ namespace ImageTool
 
             ret = UBurn_TxFloaderData(path, mDeviceProfile.FloaderAddress);
 
-            if (ret == UErrno.RET_SUCCESS)
+            if (ret == UErrno.OK)
             {
                 // for progress bar processing
                 ret = mUBurn.EndTransfer();
@@ -733,13 +740,13 @@ namespace ImageTool
 
             if (mUBurnWorker.CancellationPending)
             {
-                return UErrno.RET_CANCEL;
+                return UErrno.SYS_CANCEL;
             }
 
             if (isBurnEnabled)
             {
                 ret = UBurn_EraseFlash();
-                if (ret != UErrno.RET_SUCCESS && ret != UErrno.RET_CANCEL)
+                if (ret != UErrno.OK && ret != UErrno.SYS_CANCEL)
                 {
                     Download_UpdateLog(string.Format("ERROR: Erase flash fail, {0}!\n", UErrno.GetErrorText(ret)));
                     return ret;
@@ -748,14 +755,14 @@ namespace ImageTool
 
             if (mUBurnWorker.CancellationPending)
             {
-                return UErrno.RET_CANCEL;
+                return UErrno.SYS_CANCEL;
             }
 
             foreach (DataGridViewRow row in dataGridView1.Rows)
             {
                 if (mUBurnWorker.CancellationPending)
                 {
-                    return UErrno.RET_CANCEL;
+                    return UErrno.SYS_CANCEL;
                 }
 
                 if ((Boolean)row.Cells[0].FormattedValue)
@@ -768,18 +775,18 @@ namespace ImageTool
 
                     ++errors;
                     ret = UBurn_TxImageData(name, path, startAddr, endAddr);
-                    if (ret != UErrno.RET_SUCCESS)
+                    if (ret != UErrno.OK)
                     {
                         break;
                     }
 
                     if (mUBurnWorker.CancellationPending)
                     {
-                        return UErrno.RET_CANCEL;
+                        return UErrno.SYS_CANCEL;
                     }
 
                     ret = UBurn_Checksum(startAddr, endAddr, path);
-                    if (ret != UErrno.RET_SUCCESS)
+                    if (ret != UErrno.OK)
                     {
                         Download_UpdateLog(string.Format("ERROR: {0} checksum fail, {1}!\n", name, UErrno.GetErrorText(ret)));
                         break;
@@ -791,7 +798,7 @@ namespace ImageTool
             {
                 Download_UpdateLog("No images selected!\n");
             }
-            else if (ret == UErrno.RET_SUCCESS && errors > 0)
+            else if (ret == UErrno.OK && errors > 0)
             {
                 Download_UpdateLog("All images download done.\n");
             }
@@ -805,7 +812,7 @@ namespace ImageTool
             uint checksum = 0, checksumFromDevice = 0;
             uint filelen = (uint)(new FileInfo(filepath).Length);
 
-            if (mDeviceInfo.BootMediaType == RtkFlashType.FLASH_NAND)
+            if (mDeviceInfo.BootMediaType == RtkFlashType.NandFlash)
             {
                 int ret_len;
                 int buf_len = 0;
@@ -834,10 +841,10 @@ namespace ImageTool
                 }
 
                 ret = mUBurn.NAND_CalculateChecksum(start, end, filelen, out checksumFromDevice);
-                if (ret == UErrno.RET_SUCCESS && checksum != checksumFromDevice)
+                if (ret == UErrno.OK && checksum != checksumFromDevice)
                 {
                     Console.WriteLine("Checksum error: checksum=0x{0:X8} checksumFromDevice=0x{1:X8}", checksum, checksumFromDevice);
-                    ret = UErrno.RET_SIZE_ERROR;
+                    ret = UErrno.SYS_CHK;
                 }
 
                 return ret;
@@ -870,9 +877,9 @@ namespace ImageTool
             }
 
             ret = mUBurn.NOR_CalculateChecksum(ref checksumFromDevice, start, filelen);
-            if (ret == UErrno.RET_SUCCESS && checksum != checksumFromDevice)
+            if (ret == UErrno.OK && checksum != checksumFromDevice)
             {
-                ret = UErrno.RET_SIZE_ERROR;
+                ret = UErrno.SYS_CHK;
             }
 
             return ret;
@@ -889,13 +896,13 @@ namespace ImageTool
             {
                 if (mUBurnWorker.CancellationPending)
                 {
-                    return UErrno.RET_CANCEL;
+                    return UErrno.SYS_CANCEL;
                 }
 
                 if ((Boolean)row.Cells[0].FormattedValue)
                 {
                     startAddr = Convert.ToUInt32((String)row.Cells[4].FormattedValue, 16);
-                    if (mDeviceInfo.BootMediaType == RtkFlashType.FLASH_NAND)
+                    if (mDeviceInfo.BootMediaType == RtkFlashType.NandFlash)
                     {
                         endAddr = Convert.ToUInt32((String)row.Cells[5].FormattedValue, 16);
 
@@ -904,7 +911,7 @@ namespace ImageTool
                         blockCount = (endAddr - startAddr) / mDeviceInfo.FlashPageSize;
 
                         ret = mUBurn.NAND_EraseFlash(startAddr, blockCount, false);
-                        if (ret != UErrno.RET_SUCCESS)
+                        if (ret != UErrno.OK)
                         {
                             break;
                         }
@@ -929,7 +936,7 @@ namespace ImageTool
                             for (int i = 0; i < 3; i++)
                             {
                                 ret = mUBurn.NOR_EraseFlash(startAddr, blockCount);
-                                if (ret == UErrno.RET_SUCCESS)
+                                if (ret == UErrno.OK)
                                 {
                                     break;
                                 }
@@ -951,15 +958,15 @@ namespace ImageTool
             if (e.Result != null)
             {
                 int ret = (int)e.Result;
-                if (ret == UErrno.RET_CANCEL)
+                if (ret == UErrno.SYS_CANCEL)
                 {
                     Download_UpdateLog(string.Format("{0}!\n", UErrno.GetErrorText(ret)));
-                    HandleAlarm(AlarmLevel.WARN, "{0}!\n", UErrno.GetErrorText(ret));
+                    HandleAlarm(AlarmLevel.Warning, "{0}!\n", UErrno.GetErrorText(ret));
                 }
-                else if (ret != UErrno.RET_SUCCESS)
+                else if (ret != UErrno.OK)
                 {
                     Download_UpdateLog(string.Format("ERROR: USB download fail, {0}!\n", UErrno.GetErrorText(ret)));
-                    HandleAlarm(AlarmLevel.WARN, "USB download error: {0}!\n", UErrno.GetErrorText(ret));
+                    HandleAlarm(AlarmLevel.Warning, "USB download error: {0}!\n", UErrno.GetErrorText(ret));
                 }
             }
 
@@ -1015,7 +1022,7 @@ namespace ImageTool
             }
             catch (Exception ex)
             {
-                HandleAlarm(AlarmLevel.WARN, "Invalid Key: " + ex.Message);
+                HandleAlarm(AlarmLevel.Warning, "Invalid Key: " + ex.Message);
                 return false;
             }
             return true;
@@ -1032,7 +1039,7 @@ namespace ImageTool
             }
             catch (Exception ex)
             {
-                HandleAlarm(AlarmLevel.WARN, "Invalid address: " + ex.Message);
+                HandleAlarm(AlarmLevel.Warning, "Invalid address: " + ex.Message);
             }
         }
 
@@ -1047,7 +1054,7 @@ namespace ImageTool
             }
             catch (Exception ex)
             {
-                HandleAlarm(AlarmLevel.WARN, "Invalid address: " + ex.Message);
+                HandleAlarm(AlarmLevel.Warning, "Invalid address: " + ex.Message);
             }
         }
 
@@ -1088,7 +1095,7 @@ namespace ImageTool
                 }
                 catch (Exception ex)
                 {
-                    HandleAlarm(AlarmLevel.ERROR, "Fail to read file from disk: \n" + ex.Message);
+                    HandleAlarm(AlarmLevel.Error, "Fail to read file from disk: \n" + ex.Message);
                 }
             }
         }
@@ -1107,7 +1114,7 @@ namespace ImageTool
                 }
                 catch (Exception ex)
                 {
-                    HandleAlarm(AlarmLevel.ERROR, "Fail to read file from disk: \n" + ex.Message);
+                    HandleAlarm(AlarmLevel.Error, "Fail to read file from disk: \n" + ex.Message);
                 }
             }
         }
@@ -1126,7 +1133,7 @@ namespace ImageTool
                 }
                 catch (Exception ex)
                 {
-                    HandleAlarm(AlarmLevel.ERROR, "Fail to read file from disk: \n" + ex.Message);
+                    HandleAlarm(AlarmLevel.Error, "Fail to read file from disk: \n" + ex.Message);
                 }
             }
         }

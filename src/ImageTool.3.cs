@@ -233,7 +233,7 @@ namespace ImageTool
 				iv[14] = byte.Parse(addr.Substring(3, 2), System.Globalization.NumberStyles.HexNumber);
 				iv[15] = byte.Parse(addr.Substring(5, 2), System.Globalization.NumberStyles.HexNumber);
 			}
-			if (encrypt_mode == EncryptMode.CBC_two_stage_encryption)
+			if (encrypt_mode == EncryptMode.ecb_encryption)
 			{
 				try
 				{
@@ -274,7 +274,7 @@ namespace ImageTool
 				{
 					fixed (byte* pOut = &outBuf[0])
 					{
-						if (encrypt_mode == EncryptMode.CBC_two_stage_encryption)
+						if (encrypt_mode == EncryptMode.ecb_encryption)
 						{
 							encrypt.AES_ecb_encrypt_round(pIn, pOut, (uint)readCount, &aes_key, 1);
 						}

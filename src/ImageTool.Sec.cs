@@ -35,7 +35,7 @@ namespace ImageTool
                 if (checkBox3_Image3.Checked)
                 {
                     TmpLen = (uint)(new FileInfo(textBox3_Image3.Text).Length);
-                    ota_info[count] = new ota_header(System.Text.Encoding.Default.GetBytes("OTA1"), TmpLen, Convert.ToUInt32(textBox3_Addr3.Text, 16), calculate_checksum(textBox3_Image3.Text));
+                    ota_info[count] = new ota_header(System.Text.Encoding.Default.GetBytes("OTA1"), TmpLen, Convert.ToUInt32(textBox3_Addr3.Text, 16), CalculateChecksum(textBox3_Image3.Text));
                     ota_info[count].Offset = TmpOffset;
                     TmpOffset += ota_info[count].Image_len;
                     ota_info[count].store_to_file(binOutAll);
@@ -45,7 +45,7 @@ namespace ImageTool
                 if (checkBox3_Image4.Checked)
                 {
                     TmpLen = (uint)(new FileInfo(textBox3_Image4.Text).Length);
-                    ota_info[count] = new ota_header(System.Text.Encoding.Default.GetBytes("OTA2"), TmpLen, Convert.ToUInt32(textBox3_Addr4.Text, 16), calculate_checksum(textBox3_Image4.Text));
+                    ota_info[count] = new ota_header(System.Text.Encoding.Default.GetBytes("OTA2"), TmpLen, Convert.ToUInt32(textBox3_Addr4.Text, 16), CalculateChecksum(textBox3_Image4.Text));
                     ota_info[count].Offset = TmpOffset;
                     TmpOffset += ota_info[count].Image_len;
                     ota_info[count].store_to_file(binOutAll);
@@ -55,7 +55,7 @@ namespace ImageTool
                 if (checkBox3_Image6.Checked)
                 {
                     TmpLen = (uint)(new FileInfo(textBox3_Image6.Text).Length);
-                    ota_info[count] = new ota_header(System.Text.Encoding.Default.GetBytes("RDP"), TmpLen, Convert.ToUInt32(textBox3_Addr6.Text, 16), calculate_checksum(textBox3_Image6.Text));
+                    ota_info[count] = new ota_header(System.Text.Encoding.Default.GetBytes("RDP"), TmpLen, Convert.ToUInt32(textBox3_Addr6.Text, 16), CalculateChecksum(textBox3_Image6.Text));
                     ota_info[count].Offset = TmpOffset;
                     TmpOffset += ota_info[count].Image_len;
                     ota_info[count].store_to_file(binOutAll);

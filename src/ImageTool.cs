@@ -248,7 +248,7 @@ namespace ImageTool
             }
             catch (Exception ex)
             {
-                HandleAlarm(RtkUtils.AlarmLevel.ERROR, "Fail to get the device ID of serial port {0}:\n{1}",
+                HandleAlarm(RtkUtils.AlarmLevel.Error, "Fail to get the device ID of serial port {0}:\n{1}",
                     serialPort1.PortName, ex.Message);
                 return false;
             }
@@ -264,7 +264,7 @@ namespace ImageTool
             }
             catch (Exception ex)
             {
-                HandleAlarm(RtkUtils.AlarmLevel.ERROR, "Fail to open serial port {0}: \n{1}",
+                HandleAlarm(RtkUtils.AlarmLevel.Error, "Fail to open serial port {0}: \n{1}",
                     serialPort1.PortName, ex.Message);
                 return false;
             }
@@ -338,14 +338,18 @@ namespace ImageTool
                     {
                         /* USB serial prepare */
                         ret = Download_UsbPrepare(backgroundWorker_Erase_Read);
-                        if (ret != UErrno.SUCCESS)
+                        if (ret != UErrno.OK)
+                            return;
+
+                        ret = UBurn_CheckFlashAccessOver16MB();
+                        if (ret != UErrno.OK)
                             return;
 
                         if (IsErasing)
                         {
                             /* CheckUnlockNand */
                             ret = UBurn_CheckAndProcessFlashLock(true, out AutoUnlockNand, out lockState);
-                            if (ret != UErrno.SUCCESS)
+                            if (ret != UErrno.OK)
                                 return;
 
                             if (Uburn_IsNand())
@@ -353,7 +357,7 @@ namespace ImageTool
                                 uint norSizeInPage = mUBurn.NAND_GetSizeInPage(InputSize);
 
                                 ret = mUBurn.NAND_EraseFlash(StartAddr, norSizeInPage, false);
-                                if (ret == UErrno.SUCCESS)
+                                if (ret == UErrno.OK)
                                 {
                                     Download_UpdateLog("NAND flash erase done.\n");
                                 }
@@ -373,7 +377,7 @@ namespace ImageTool
                                 uint sizeIn4KB = (uint)((long)value + mod);
 
                                 ret = mUBurn.NOR_EraseFlash(StartAddr, sizeIn4KB);
-                                if (ret == UErrno.SUCCESS)
+                                if (ret == UErrno.OK)
                                 {
                                     Download_UpdateLog("NOR flash erase done.\n");
                                 }
@@ -388,7 +392,7 @@ namespace ImageTool
                                 Download_UpdateLog("Restore the flash block protection...\n");
 
                                 ret = UBurn_LockFlash(lockState);
-                                if (ret != UErrno.SUCCESS)
+                                if (ret != UErrno.OK)
                                     Download_UpdateLog(string.Format("ERROR: Fail to restore the flash block protection ({0})!\n", ret));
                             }
                         }
@@ -399,7 +403,7 @@ namespace ImageTool
                                 uint norSizeInPage = mUBurn.NAND_GetSizeInPage(normSizeInB);
 
                                 ret = mUBurn.NAND_ReadFlash(StartAddr, EndAddr, norSizeInPage, NorSaveFilename);
-                                if (ret == UErrno.SUCCESS)
+                                if (ret == UErrno.OK)
                                 {
                                     Download_UpdateLog("NAND flash read done.\n");
                                 }
@@ -411,7 +415,7 @@ namespace ImageTool
                             else
                             {
                                 ret = mUBurn.NOR_ReadFlash(StartAddr, norSizeInKB, NorSaveFilename);
-                                if (ret == UErrno.SUCCESS)
+                                if (ret == UErrno.OK)
                                 {
                                     Download_UpdateLog("NOR flash read done.\n");
                                 }
@@ -475,7 +479,7 @@ namespace ImageTool
                 }
                 else
                 {
-                    HandleAlarm(RtkUtils.AlarmLevel.INFO, "Serial port {0} unexpectedly closed!", serialPort1.PortName);
+                    HandleAlarm(RtkUtils.AlarmLevel.Info, "Serial port {0} unexpectedly closed!", serialPort1.PortName);
                 }
             }
             catch (Exception) { }
@@ -495,7 +499,7 @@ namespace ImageTool
             bool NandFlashAccessible = false;
 
             if (mDeviceProfileLoaded)
-                NandFlashAccessible = (mDeviceProfile.Flash == RtkFlashType.NAND);
+                NandFlashAccessible = (mDeviceProfile.Flash == RtkFlashType.NandFlash);
 
             try
             {
@@ -503,7 +507,7 @@ namespace ImageTool
             }
             catch (Exception)
             {
-                HandleAlarm(RtkUtils.AlarmLevel.ERROR, "Invalid flash start address: {0}", textBox_FlashStartAddr.Text);
+                HandleAlarm(RtkUtils.AlarmLevel.Error, "Invalid flash start address: {0}", textBox_FlashStartAddr.Text);
                 return false;
             }
             if (NandFlashAccessible)
@@ -514,7 +518,7 @@ namespace ImageTool
                 }
                 catch (Exception)
                 {
-                    HandleAlarm(RtkUtils.AlarmLevel.ERROR, "Invalid Flash end address: {0}", textBox_FlashEndAddr.Text);
+                    HandleAlarm(RtkUtils.AlarmLevel.Error, "Invalid Flash end address: {0}", textBox_FlashEndAddr.Text);
                     return false;
                 }
             }
@@ -524,7 +528,7 @@ namespace ImageTool
             }
             catch (Exception)
             {
-                HandleAlarm(RtkUtils.AlarmLevel.ERROR, "Invalid Flash size: {0}", textBox_FlashSizeInKB.Text);
+                HandleAlarm(RtkUtils.AlarmLevel.Error, "Invalid Flash size: {0}", textBox_FlashSizeInKB.Text);
                 return false;
             }
 
@@ -532,7 +536,7 @@ namespace ImageTool
             {
                 if (EndAddr <= StartAddr)
                 {
-                    HandleAlarm(RtkUtils.AlarmLevel.INFO, "NAND flash start address should be less than end address!");
+                    HandleAlarm(RtkUtils.AlarmLevel.Info, "NAND flash start address should be less than end address!");
                     return false;
                 }
 
@@ -541,7 +545,7 @@ namespace ImageTool
                     uint readSizeInB = sizeInKB * 1024;
                     if (StartAddr + readSizeInB > EndAddr)
                     {
-                        HandleAlarm(RtkUtils.AlarmLevel.INFO, "NAND flash size exceeds the end address!");
+                        HandleAlarm(RtkUtils.AlarmLevel.Info, "NAND flash size exceeds the end address!");
                         return false;
                     }
                     Download_UpdateLog(string.Format("NAND flash read: Start Addr = 0x{0:X8}, End Addr = 0x{1:X8}, Size = {2}KB\n",
@@ -551,12 +555,12 @@ namespace ImageTool
                 {
                     if ((StartAddr & (NAND_ERASE_SIZE_ALIGN - 1)) != 0)
                     {
-                        HandleAlarm(RtkUtils.AlarmLevel.INFO, "NAND flash start address should be 128KB aligned!");
+                        HandleAlarm(RtkUtils.AlarmLevel.Info, "NAND flash start address should be 128KB aligned!");
                         return false;
                     }
                     if ((EndAddr & (NAND_ERASE_SIZE_ALIGN - 1)) != 0)
                     {
-                        HandleAlarm(RtkUtils.AlarmLevel.INFO, "NAND flash end address should be 128KB aligned!");
+                        HandleAlarm(RtkUtils.AlarmLevel.Info, "NAND flash end address should be 128KB aligned!");
                         return false;
                     }
                     Download_UpdateLog(string.Format("NAND flash erase: Start Addr = 0x{0:X8}, End Addr = 0x{1:X8}\n",
@@ -567,12 +571,12 @@ namespace ImageTool
             {
                 if ((StartAddr & (NOR_ERASE_SIZE_ALIGN - 1)) != 0)
                 {
-                    HandleAlarm(RtkUtils.AlarmLevel.INFO, "NOR flash start address should be 4KB aligned!");
+                    HandleAlarm(RtkUtils.AlarmLevel.Info, "NOR flash start address should be 4KB aligned!");
                     return false;
                 }
                 if (sizeInKB <= 0)
                 {
-                    HandleAlarm(RtkUtils.AlarmLevel.INFO, "Invalid NOR flash size: {0}!", sizeInKB);
+                    HandleAlarm(RtkUtils.AlarmLevel.Info, "Invalid NOR flash size: {0}!", sizeInKB);
                     return false;
                 }
 
@@ -594,11 +598,11 @@ namespace ImageTool
             if (false == OpenSerialPort())
                 return;
 
-            if (!mIsUsb && mDeviceProfile.Flash == RtkFlashType.NAND)
+            if (!mIsUsb && mDeviceProfile.Flash == RtkFlashType.NandFlash)
             {
                 CloseSerialPort();
                 AlarmUtils.HandleAlarm(
-                    this, RtkUtils.AlarmLevel.INFO, "NAND operations via UART are not supported yet, please check the COM port and "
+                    this, RtkUtils.AlarmLevel.Info, "NAND operations via UART are not supported yet, please check the COM port and "
                         + "make sure the device profile matches the attached device!");
                 return;
             }
@@ -622,11 +626,11 @@ namespace ImageTool
             if (false == OpenSerialPort())
                 return;
 
-            if (!mIsUsb && mDeviceProfile.Flash == RtkFlashType.NAND)
+            if (!mIsUsb && mDeviceProfile.Flash == RtkFlashType.NandFlash)
             {
                 CloseSerialPort();
                 AlarmUtils.HandleAlarm(
-                    this, RtkUtils.AlarmLevel.INFO, "NAND operations via UART are not supported yet, please check the COM port and "
+                    this, RtkUtils.AlarmLevel.Info, "NAND operations via UART are not supported yet, please check the COM port and "
                         + "make sure the device profile matches the attached device!");
                 return;
             }
@@ -646,7 +650,7 @@ namespace ImageTool
             button_Read.Enabled = status;
             button_EfuseRead.Enabled = status;
             button_EfuseProgram.Enabled = status;
-            if (mDeviceProfile.Flash == RtkFlashType.NAND)
+            if (mDeviceProfile.Flash == RtkFlashType.NandFlash)
             {
                 nandFlashBadBlockManagementToolStripMenuItem.Enabled = status;
                 nandFlashStatusRegisterAccessToolStripMenuItem.Enabled = status;
@@ -680,21 +684,21 @@ namespace ImageTool
                     
                     if (!File.Exists(imageFile))
                     {
-                        HandleAlarm(RtkUtils.AlarmLevel.ERROR, "No such file {0} for image {1}!", imageFile, dgr.Index + 1);
+                        HandleAlarm(RtkUtils.AlarmLevel.Error, "No such file {0} for image {1}!", imageFile, dgr.Index + 1);
                         success = false;
                         break;
                     }
 
                     if (string.IsNullOrEmpty(startAddrStr))
                     {
-                        HandleAlarm(RtkUtils.AlarmLevel.ERROR, "No start address specified for image {0}!", dgr.Index + 1);
+                        HandleAlarm(RtkUtils.AlarmLevel.Error, "No start address specified for image {0}!", dgr.Index + 1);
                         success = false;
                         break;
                     }
 
                     if (string.IsNullOrEmpty(endAddrStr))
                     {
-                        HandleAlarm(RtkUtils.AlarmLevel.ERROR, "No end address specified for image {0}!", dgr.Index + 1);
+                        HandleAlarm(RtkUtils.AlarmLevel.Error, "No end address specified for image {0}!", dgr.Index + 1);
                         success = false;
                         break;
                     }
@@ -707,7 +711,7 @@ namespace ImageTool
                     }
                     catch
                     {
-                        HandleAlarm(RtkUtils.AlarmLevel.ERROR, "Invalid start address {0} for image {1}!", startAddrStr, dgr.Index + 1);
+                        HandleAlarm(RtkUtils.AlarmLevel.Error, "Invalid start address {0} for image {1}!", startAddrStr, dgr.Index + 1);
                         success = false;
                         break;
                     }
@@ -718,14 +722,14 @@ namespace ImageTool
                     }
                     catch
                     {
-                        HandleAlarm(RtkUtils.AlarmLevel.ERROR, "Invalid end address {0} for image {1}!", endAddrStr, dgr.Index + 1);
+                        HandleAlarm(RtkUtils.AlarmLevel.Error, "Invalid end address {0} for image {1}!", endAddrStr, dgr.Index + 1);
                         success = false;
                         break;
                     }
 
                     if (startAddr >= endAddr)
                     {
-                        HandleAlarm(RtkUtils.AlarmLevel.ERROR, "Invalid address range {0}-{1} for image {2}!",
+                        HandleAlarm(RtkUtils.AlarmLevel.Error, "Invalid address range {0}-{1} for image {2}!",
                             startAddrStr, endAddrStr, dgr.Index + 1);
                         success = false;
                         break;
@@ -734,7 +738,7 @@ namespace ImageTool
                     long imageSize = new System.IO.FileInfo(imageFile).Length;
                     if ((ulong)imageSize > endAddr - startAddr)
                     {
-                        HandleAlarm(RtkUtils.AlarmLevel.ERROR, "Image file {0} is too large for image {1}, please adjust the memory layout!",
+                        HandleAlarm(RtkUtils.AlarmLevel.Error, "Image file {0} is too large for image {1}, please adjust the memory layout!",
                             imageFile, dgr.Index + 1);
                         success = false;
                         break;
@@ -761,11 +765,11 @@ namespace ImageTool
                 if (false == OpenSerialPort())
                     return;
 
-                if (!mIsUsb && mDeviceProfile.Flash == RtkFlashType.NAND)
+                if (!mIsUsb && mDeviceProfile.Flash == RtkFlashType.NandFlash)
                 {
                     CloseSerialPort();
                     AlarmUtils.HandleAlarm(
-                        this, RtkUtils.AlarmLevel.INFO, "NAND download via UART are not supported yet, please check the COM port and "
+                        this, RtkUtils.AlarmLevel.Info, "NAND download via UART are not supported yet, please check the COM port and "
                             + "make sure the device profile matches the attached device!");
                     return;
                 }
@@ -811,7 +815,7 @@ namespace ImageTool
                         {
                             if (!File.Exists((string)dgr.Cells[2].FormattedValue) || ((string)dgr.Cells[4].FormattedValue) == "")
                             {
-                                HandleAlarm(RtkUtils.AlarmLevel.ERROR, "Image{0} file doesn't exist or you have not input the address!", dgr.Index + 1);
+                                HandleAlarm(RtkUtils.AlarmLevel.Error, "Image{0} file doesn't exist or you have not input the address!", dgr.Index + 1);
                                 return;
                             }
                         }
@@ -862,7 +866,7 @@ namespace ImageTool
                 else
                 {
                     Download_UpdateLog("ERROR: Images download fail!\n");
-                    HandleAlarm(RtkUtils.AlarmLevel.INFO, "Images download fail");
+                    HandleAlarm(RtkUtils.AlarmLevel.Info, "Images download fail");
                 }
             }
 
@@ -948,55 +952,55 @@ namespace ImageTool
 
         public int Download_UsbPrepare(BackgroundWorker worker)
         {
-            int ret = UErrno.SUCCESS;
+            int ret = UErrno.OK;
 
             if (worker.CancellationPending)
-                return UErrno.EABORT;
+                return UErrno.SYS_CANCEL;
 
             /* Activate the chip */
             ret = Uburn_Activate();
-            if (ret != UErrno.SUCCESS)
+            if (ret != UErrno.OK)
                 return ret;
 
             if (worker.CancellationPending)
-                return UErrno.EABORT;
+                return UErrno.SYS_CANCEL;
 
             /* Handshake with the device */
             ret = Uburn_Handshake();
-            if (ret != UErrno.SUCCESS)
+            if (ret != UErrno.OK)
             {
                 Download_UpdateLog("ERROR: Handshake fail!\n");
                 return ret;
             }
 
             if (worker.CancellationPending)
-                return UErrno.EABORT;
+                return UErrno.SYS_CANCEL;
 
             /* Download flashloader */
             ret = Uburn_DownloadFloader();
-            if (ret != UErrno.SUCCESS)
+            if (ret != UErrno.OK)
             {
                 Download_UpdateLog("ERROR: Flashloader download fail!\n");
                 return ret;
             }
 
             if (worker.CancellationPending)
-                return UErrno.EABORT;
+                return UErrno.SYS_CANCEL;
 
             /* Activate the chip again after flashloader downloaded */
             ret = Uburn_Activate();
-            if (ret != UErrno.SUCCESS)
+            if (ret != UErrno.OK)
             {
                 Download_UpdateLog("ERROR: Flashloader boot fail!\n");
                 return ret;
             }
 
             if (worker.CancellationPending)
-                return UErrno.EABORT;
+                return UErrno.SYS_CANCEL;
 
             /* Query status of the flashloader */
             ret = Uburn_QueryDeviceInfo();
-            if (ret != UErrno.SUCCESS)
+            if (ret != UErrno.OK)
             {
                 Download_UpdateLog("ERROR: Device query fail!\n");
                 return ret;
@@ -1030,8 +1034,10 @@ namespace ImageTool
             serialPort1.DiscardOutBuffer();
             switch_baudrate_to(mDeviceProfile.FloaderBaudrate);
 
+#if !MONO
             SetCommMask(serialPort1.BaseStream.GetType().GetField("_handle", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(
                 serialPort1.BaseStream) as SafeFileHandle, 0x1F9);
+#endif
 
             ret = download_images(worker, true);
             if (ret < 0)
@@ -1102,7 +1108,7 @@ namespace ImageTool
         {
             int ret = DOWNLOAD_OK; /* =0 */
 
-            if (mXModem.ReadStatusRegister(ref status, cmd, len) == UErrno.SUCCESS)
+            if (mXModem.ReadStatusRegister(ref status, cmd, len) == UErrno.OK)
                 ret = 1;
 
             return ret;
@@ -1112,7 +1118,7 @@ namespace ImageTool
         {
             int ret = DOWNLOAD_OK; /* =0 */
 
-            if (mXModem.WriteStatusRegister(cmd, len, status) == UErrno.SUCCESS)
+            if (mXModem.WriteStatusRegister(cmd, len, status) == UErrno.OK)
                 ret = 1;
 
             return ret;
@@ -1147,7 +1153,7 @@ namespace ImageTool
         {
             if (!Download_IsSerialPortOpen())
             {
-                AlarmUtils.HandleAlarm(this, RtkUtils.AlarmLevel.ERROR, "Serial port unexpectedly closed!");
+                AlarmUtils.HandleAlarm(this, RtkUtils.AlarmLevel.Error, "Serial port unexpectedly closed!");
                 return DOWNLOAD_FAIL;
             }
 
@@ -1155,11 +1161,11 @@ namespace ImageTool
             if (Download_IsUsb())
             {
                 ret = Download_UsbPrepare(worker);
-                if (ret != UErrno.SUCCESS)
+                if (ret != UErrno.OK)
                     return ret;
 
                 if (worker.CancellationPending)
-                    return UErrno.EABORT;
+                    return UErrno.SYS_CANCEL;
 
                 ret = UBurn_OtpSetSpicAddrMode(worker, mode);
             }

@@ -22,7 +22,7 @@ namespace ImageTool
             int ret;
             UDeviceInfo devInfo = mDownloadInterface.Download_UsbGetDeviceInfo();
 
-            ret = UErrno.UERROR_NONE;
+            ret = UErrno.OK;
 
             /* Specify flash command */
             if (comboBox_NandRxStsRegCmd.SelectedIndex == 1) /* Read Internal ECC Status only for Macronix */
@@ -76,12 +76,12 @@ namespace ImageTool
                         break;
                 }
             }
-            if (ret == UErrno.UERROR_NONE)
+            if (ret == UErrno.OK)
             {
                 byte status;
 
                 ret = mDownloadInterface.Download_UsbReadNandStatusRegister(cmd, addr, out status);
-                if (ret == UErrno.UERROR_NONE)
+                if (ret == UErrno.OK)
                 {
                     label_NandRxStsRegVal.Text = string.Format("0x{0:X2}", status);
                 }
@@ -105,7 +105,7 @@ namespace ImageTool
             int ret;
             UDeviceInfo devInfo = mDownloadInterface.Download_UsbGetDeviceInfo();
 
-            ret = UErrno.UERROR_NONE;
+            ret = UErrno.OK;
 
             /* Specify flash command */
             switch (comboBox_NandTxStsRegAddr.SelectedIndex)
@@ -131,7 +131,7 @@ namespace ImageTool
                     break;
             }
 
-            if (ret == UErrno.UERROR_NONE)
+            if (ret == UErrno.OK)
             {
                 byte status = 0;
                 try
@@ -143,10 +143,10 @@ namespace ImageTool
                     ret = ERROR_UNSUPPORTED_REGISTER;
                 }
 
-                if (ret == UErrno.UERROR_NONE)
+                if (ret == UErrno.OK)
                 {
                     ret = mDownloadInterface.Download_UsbWriteNandStatusRegister(cmd, addr, status);
-                    if (ret == UErrno.UERROR_NONE)
+                    if (ret == UErrno.OK)
                     {
                         RtkUtils.AlarmUtils.HandleAlarm(this, RtkUtils.AlarmLevel.Info, "Succeed to write flash register.");
                     }
@@ -236,19 +236,19 @@ namespace ImageTool
                 if (!mDownloadInterface.Download_IsSerialPortOpen())
                 {
                     RtkUtils.AlarmUtils.HandleAlarm(this, RtkUtils.AlarmLevel.Error, "Serial port unexpectedly closed!");
-                    e.Result = UErrno.UERROR_DEVICE_DISCONNECTED;
+                    e.Result = UErrno.SYS_HW;
                     return;
                 }
 
                 /* Should abort THIS action */
                 if (backgroundWorker_NandOpStatusReg.CancellationPending)
                 {
-                    e.Result = UErrno.UERROR_ACTION_ABORTED;
+                    e.Result = UErrno.SYS_CANCEL;
                     return;
                 }
 
                 ret = mDownloadInterface.Download_UsbPrepare(backgroundWorker_NandOpStatusReg);
-                if (ret != UErrno.UERROR_NONE)
+                if (ret != UErrno.OK)
                 {
                     e.Result = ret;
                     return;
@@ -257,7 +257,7 @@ namespace ImageTool
                 /* Should abort THIS action */
                 if (backgroundWorker_NandOpStatusReg.CancellationPending)
                 {
-                    e.Result = UErrno.UERROR_ACTION_ABORTED;
+                    e.Result = UErrno.SYS_CANCEL;
                     return;
                 }
 
@@ -272,7 +272,7 @@ namespace ImageTool
                 /* Should abort THIS action */
                 if (backgroundWorker_NandOpStatusReg.CancellationPending)
                 {
-                    e.Result = UErrno.UERROR_ACTION_ABORTED;
+                    e.Result = UErrno.SYS_CANCEL;
                     return;
                 }
 
@@ -290,7 +290,7 @@ namespace ImageTool
             {
                 Console.WriteLine("{0} NAND flash register exception: {1}",
                     readOp ? "Read" : "Write", ex.Message);
-                e.Result = UErrno.UERROR_THREAD_EXCEPTION;
+                e.Result = UErrno.SYS_UNKNOWN;
             }
         }
 
@@ -304,11 +304,11 @@ namespace ImageTool
 
             UpdateNandButtonStatus(true);
 
-            if (ret == UErrno.UERROR_NONE)
+            if (ret == UErrno.OK)
             {
                 msg = "NAND flash register access done\n";
             }
-            else if (ret == UErrno.UERROR_ACTION_ABORTED)
+            else if (ret == UErrno.SYS_CANCEL)
             {
                 msg = "NAND flash register access aborted\n";
             }

@@ -200,7 +200,7 @@ namespace ImageTool
 
         int ReadByte(ref byte ch, uint timeoutInMilliseconds)
         {
-            int status = Ec.NoResponse;
+            int status = UErrno.SYS_TIMEOUT;
             int raw;
             do
             {
@@ -212,14 +212,14 @@ namespace ImageTool
                         if (raw >= 0)
                         {
                             ch = (byte)(raw & 0xff);
-                            status = Ec.ErrNone;
+                            status = UErrno.OK;
                             break;
                         }
                     }
                 }
                 catch (Exception)
                 {
-                    status = Ec.ErrWriteFail; // rx exception
+                    status = UErrno.SYS_HW; // rx exception
                 }
                 if (status == 0)
                 {
@@ -239,32 +239,32 @@ namespace ImageTool
 
         int ReadBuffer(ref byte[] buf, int offset, int size)
         {
-            int status = Ec.ErrReadFail;
+            int status = UErrno.SYS_HW;
             int actualSize;
             try
             {
                 actualSize = mSerialPort.Read(buf, offset, size);
                 if (actualSize == size)
                 {
-                    status = Ec.ErrNone;
+                    status = UErrno.OK;
                 }
                 else
                 {
                     Console.WriteLine("Serial port read error: expected data size {0} got {1}", size, actualSize);
-                    status = Ec.ErrRxUnexpectedOpcode;
+                    status = UErrno.SYS_PROTO;
                 }
             }
             catch (Exception e)
             {
                 Console.WriteLine("Serial port read exeption: " + e.Message);
-                status = Ec.ErrWriteFail;
+                status = UErrno.SYS_HW;
             }
             return status;
         }
 
         int VerifyChecksum(byte[] buf, int index, int sz)
         {
-            int status = Ec.ErrChecksumMismatch;
+            int status = UErrno.SYS_CHK;
             int i;
             byte checksum = 0;
             byte checksum_recv = 0;
@@ -276,32 +276,32 @@ namespace ImageTool
             }
             if (checksum == checksum_recv)
             {
-                status = Ec.ErrNone;
+                status = UErrno.OK;
             }
             return status;
         }
 
         int ReceiveData(ref byte[] data, int offset, uint timeoutInMilliseconds)
         {
-            int status = Ec.ErrReadFail;
+            int status = UErrno.SYS_HW;
             int payloadSize;
 
             byte cmd = 0;
             try
             {
                 status = ReadByte(ref cmd, timeoutInMilliseconds);
-                if (status == Ec.ErrNone)
+                if (status == UErrno.OK)
                 {
-                    if ( (cmd == DM_READ && DeviceInfo.BootMediaType == RtkFlashType.Nand && (DeviceInfo.FlashPageSize == PageSize2KB || DeviceInfo.FlashPageSize == PageSize4KB))
-                        || (cmd == XM_READ && DeviceInfo.BootMediaType == RtkFlashType.Nor && DeviceInfo.FlashPageSize == PageSize1KB))
+                    if ( (cmd == DM_READ && DeviceInfo.BootMediaType == RtkFlashType.NandFlash && (DeviceInfo.FlashPageSize == PageSize2KB || DeviceInfo.FlashPageSize == PageSize4KB))
+                        || (cmd == XM_READ && DeviceInfo.BootMediaType == RtkFlashType.NorFlash && DeviceInfo.FlashPageSize == PageSize1KB))
                     {
                         payloadSize = (int)DeviceInfo.FlashPageSize;
                         status = ReadBuffer(ref data, offset, payloadSize + 1);
-                        if (status == Ec.ErrNone)
+                        if (status == UErrno.OK)
                         {
                             // Verify Checksum
                             status = VerifyChecksum(data, offset, payloadSize);
-                            if (status != Ec.ErrNone)
+                            if (status != UErrno.OK)
                             {
                                 Console.WriteLine("READ checksum error: {0}", status);
                             }
@@ -322,17 +322,17 @@ namespace ImageTool
                     }
                     else
                     {
-                        status = Ec.ErrRxUnexpectedOpcode;
+                        status = UErrno.SYS_PROTO;
                         Console.WriteLine("READ response opcode unexpected: {0}", cmd);
                     }
                 }
             }
             catch (Exception e)
             {
-                status = Ec.ErrWriteFail;
+                status = UErrno.SYS_HW;
                 Console.WriteLine("READ exeption: {0}", e.Message);
             }
-            if (status != Ec.ErrNone)
+            if (status != UErrno.OK)
             {
                 mSerialPort.DiscardInBuffer();
             }
@@ -347,11 +347,11 @@ namespace ImageTool
 
         public int Activate()
         {
-            int status = Ec.ErrNone;
+            int status = UErrno.OK;
             int i;
             for (i = 0; i < 10; i++)
             {
-                status = Ec.ErrNone;
+                status = UErrno.OK;
                 try
                 {
                     if (mSerialPort.IsOpen)
@@ -365,7 +365,7 @@ namespace ImageTool
                     Console.WriteLine("Fail to close port {0}: {1}", mSerialPort.PortName, e.Message);
                     status = 1;
                 }
-                if (status == Ec.ErrNone)
+                if (status == UErrno.OK)
                 {
                     break;
                 }
@@ -374,7 +374,7 @@ namespace ImageTool
 
             for (i = 0; i < 100; i++)
             {
-                status = Ec.ErrNone;
+                status = UErrno.OK;
                 SysUtils.AccurateWait(50);
                 try
                 {
@@ -385,12 +385,12 @@ namespace ImageTool
                     status = 1;
                     Console.WriteLine("Fail to open port {0}, retry cnt {1}", mSerialPort.PortName, i);
                 }
-                if (status == Ec.ErrNone)
+                if (status == UErrno.OK)
                 {
                     break;
                 }
             }
-            if (status == Ec.ErrNone)
+            if (status == UErrno.OK)
             {
                 Console.WriteLine("Open port {0} OK", mSerialPort.PortName);
                 SysUtils.AccurateWait(100);
@@ -404,12 +404,12 @@ namespace ImageTool
 
         public bool IsBootFromNAND()
         {
-            return mDeviceInfo.BootMediaType == RtkFlashType.Nand;
+            return mDeviceInfo.BootMediaType == RtkFlashType.NandFlash;
         }
 
         public int Transfer(byte[] buf, int offset, int xferSize, int pageSize, uint address, bool isRAM)
         {
-            int status = Ec.ErrReadFail;
+            int status = UErrno.SYS_HW;
             int i;
             byte ch = 0;
             byte response = 0;
@@ -445,7 +445,7 @@ namespace ImageTool
 
             try
             {
-                status = Ec.ErrReadFail;
+                status = UErrno.SYS_HW;
                 for (i = 0; i < (RequestRetryCnt); i++)
                 {
                     // Discard all data
@@ -456,24 +456,24 @@ namespace ImageTool
                     WriteBuffer(mTxBuffer, StxOffset_Data + pageSize + 1);
 
                     status = ReadByte(ref response, 5000);
-                    if (status == Ec.ErrNone)
+                    if (status == UErrno.OK)
                     {
                         if (response == ACK)
                         { // ACK
                             mStxPacketNo += 1;
-                            status = Ec.ErrNone;
+                            status = UErrno.OK;
                             break;
                         }
                         else if (response == ERR)
                         { // ERR
                             status = ReadByte(ref response, 10);
-                            if (status == Ec.ErrNone)
+                            if (status == UErrno.OK)
                             {
                                 status = response; // Error Code
                             }
                             else
                             {
-                                status = Ec.ErrRxUnexpectedOpcode;
+                                status = UErrno.SYS_PROTO;
                             }
 
                             // Discard remaining data
@@ -484,7 +484,7 @@ namespace ImageTool
                         }
                         else if (response == NAK)
                         {
-                            status = Ec.ErrAlreadyInDownloadMode;
+                            status = UErrno.SYS_NAK;
 
                             // Discard remaining data
                             mSerialPort.DiscardInBuffer();
@@ -494,7 +494,7 @@ namespace ImageTool
                         }
                         else
                         {
-                            status = Ec.ErrRxUnexpectedOpcode;
+                            status = UErrno.SYS_PROTO;
                             // Discard remaining data
                             mSerialPort.DiscardInBuffer();
                             Console.WriteLine("STX {0} unexpected response {1}", mStxPacketNo, response);
@@ -503,14 +503,14 @@ namespace ImageTool
                     else
                     {
                         Console.WriteLine("STX {0} timeout", mStxPacketNo);
-                        status = Ec.NoResponse;
+                        status = UErrno.SYS_TIMEOUT;
                     }
                 }
             }
             catch (Exception e)
             {
                 Console.WriteLine("STX {0} exeption: {1}", mStxPacketNo, e.Message);
-                status = Ec.ErrWriteFail;
+                status = UErrno.SYS_HW;
             }
             return status;
         }
@@ -518,7 +518,7 @@ namespace ImageTool
         public int Handshake()
         {
             byte[] buf = new byte[2] { BAUDSET, 0 };
-            int status = Ec.ErrWriteFail;
+            int status = UErrno.SYS_HW;
             int i;
             int readStatus;
             for (i = 0; i < RequestRetryCnt / 2; i++)
@@ -531,12 +531,12 @@ namespace ImageTool
                     readStatus = mSerialPort.ReadByte();
                     if (readStatus == ACK)
                     {
-                        status = Ec.ErrNone;
+                        status = UErrno.OK;
                         break;
                     }
                     else if (readStatus == NAK)
                     {
-                        status = Ec.ErrAlreadyInDownloadMode;
+                        status = UErrno.SYS_NAK;
                         break;
                     }
                 }
@@ -545,24 +545,24 @@ namespace ImageTool
                     Console.WriteLine("Handshake error: " + e.Message);
                 }
             }
-            if (status == Ec.ErrAlreadyInDownloadMode)
+            if (status == UErrno.SYS_NAK)
             {
                 Console.WriteLine("Already in floader, reset...");
                 status = NextOperation(NEXTOP_RESET_WITH_DOWNLOAD_MODE, 0);
-                if (status != Ec.ErrNone)
+                if (status != UErrno.OK)
                 {
                     Console.WriteLine("Fail to reset: 0x{0:X2}", status);
                     return status;
                 }
                 status = Activate();
-                if (status != Ec.ErrNone)
+                if (status != UErrno.OK)
                 {
                     Console.WriteLine("Fail to activate: 0x{0:X2}", status);
                     return status;
                 }
                 for (i = 0; i < RequestRetryCnt / 2; i++)
                 {
-                    status = Ec.ErrWriteFail;
+                    status = UErrno.SYS_HW;
                     try
                     {
                         mSerialPort.DiscardInBuffer();
@@ -571,7 +571,7 @@ namespace ImageTool
                         readStatus = mSerialPort.ReadByte();
                         if (readStatus == ACK)
                         {
-                            status = Ec.ErrNone;
+                            status = UErrno.OK;
                             break;
                         }
                     }
@@ -586,7 +586,7 @@ namespace ImageTool
 
         public int EndTransfer()
         {
-            int status = Ec.ErrReadFail;
+            int status = UErrno.SYS_HW;
             int i;
             try
             {
@@ -601,7 +601,7 @@ namespace ImageTool
 
                     if (mSerialPort.ReadByte() == ACK)
                     { // ACK
-                        status = Ec.ErrNone;
+                        status = UErrno.OK;
                         break;
                     }
                 }
@@ -609,14 +609,14 @@ namespace ImageTool
             catch (Exception e)
             {
                 Console.WriteLine("EOT error: " + e.Message);
-                status = Ec.ErrWriteFail;
+                status = UErrno.SYS_HW;
             }
             return status;
         }
 
         public int Query(ref UDeviceInfo info, ulong config)
         {
-            int status = Ec.ErrNone;
+            int status = UErrno.OK;
             int i;
             byte response = 0;
 
@@ -632,7 +632,7 @@ namespace ImageTool
 
             for (i = 0; i < RequestRetryCnt; i++)
             {
-                status = Ec.ErrWriteFail;
+                status = UErrno.SYS_HW;
                 try
                 {
                     // Discard all data
@@ -644,7 +644,7 @@ namespace ImageTool
 
                     // Wait Response
                     status = ReadByte(ref response, 5000);
-                    if (status != Ec.ErrNone)
+                    if (status != UErrno.OK)
                     {
                         Console.WriteLine("NO QUERY response");
                         continue;
@@ -653,19 +653,19 @@ namespace ImageTool
                     if (response == QueryPayloadSize)
                     {
                         status = ReadBuffer(ref mRxBuffer, 0, QueryPayloadSize);
-                        if (status != Ec.ErrNone)
+                        if (status != UErrno.OK)
                         {
                             Console.WriteLine("QUERY response error: {0}", status);
-                            status = Ec.ErrRxUnexpectedOpcode;
+                            status = UErrno.SYS_PROTO;
                             continue;
                         }
                         status = VerifyChecksum(mRxBuffer, QueryInfoOffset_DID, QueryInfoOffset_Checksum);
-                        if (status == Ec.ErrNone)
+                        if (status == UErrno.OK)
                         {
                             mDeviceInfo.DID = (ushort)(mRxBuffer[QueryInfoOffset_DID + 0] + (mRxBuffer[QueryInfoOffset_DID + 1] << 8));
                             mDeviceInfo.ImageType = (ushort)(mRxBuffer[QueryInfoOffset_ImageType + 0] + (mRxBuffer[QueryInfoOffset_ImageType + 1] << 8));
                             mDeviceInfo.CmdSetVersion = (ushort)(mRxBuffer[QueryInfoOffset_CmdSetVersion + 0] + (mRxBuffer[QueryInfoOffset_CmdSetVersion + 1] << 8));
-                            mDeviceInfo.BootMediaType = mRxBuffer[QueryInfoOffset_BootMediaType] == 0 ? RtkFlashType.Nor : RtkFlashType.Nand;
+                            mDeviceInfo.BootMediaType = mRxBuffer[QueryInfoOffset_BootMediaType] == 0 ? RtkFlashType.NorFlash : RtkFlashType.NandFlash;
                             mDeviceInfo.FlashMID = mRxBuffer[QueryInfoOffset_FlashMID];
                             mDeviceInfo.FlashDID = (ushort)(mRxBuffer[QueryInfoOffset_FlashDID + 0] + (mRxBuffer[QueryInfoOffset_FlashDID + 1] << 8));
                             mDeviceInfo.FlashMFG = Encoding.ASCII.GetString(mRxBuffer, QueryInfoOffset_FlashMFG, 12).TrimEnd();
@@ -683,20 +683,20 @@ namespace ImageTool
                             mDeviceInfo.FlashCapacity = (uint)(mRxBuffer[QueryInfoOffset_FlashCapacity + 0] + (mRxBuffer[QueryInfoOffset_FlashCapacity + 1] << 8) + (mRxBuffer[QueryInfoOffset_FlashCapacity + 2] << 16) + (mRxBuffer[QueryInfoOffset_FlashCapacity + 3] << 24));
 
                             info = mDeviceInfo;
-                            status = Ec.ErrNone;
+                            status = UErrno.OK;
                             break;
                         }
                         else
                         {
                             Console.WriteLine("QUERY checksum error");
-                            status = Ec.ErrChecksumMismatch;
+                            status = UErrno.SYS_CHK;
                             continue;
                         }
                     }
                     else if (response == ERR)
                     {
                         status = ReadByte(ref response);
-                        if (status == Ec.ErrNone)
+                        if (status == UErrno.OK)
                         {
                             status = response & 0xFF;
                             Console.WriteLine("QUERY error: {0}", status);
@@ -705,24 +705,24 @@ namespace ImageTool
                         else
                         {
                             Console.WriteLine("NO QUERY error code");
-                            status = Ec.ErrRxUnexpectedOpcode;
+                            status = UErrno.SYS_PROTO;
                             continue;
                         }
                     }
                     else
                     {
                         // Unexpected Response
-                        status = Ec.ErrRxUnexpectedOpcode;
+                        status = UErrno.SYS_PROTO;
                         continue;
                     }
                 }
                 catch (Exception e)
                 {
                     Console.WriteLine("QUERY exeption: " + e.Message);
-                    status = Ec.ErrWriteFail;
+                    status = UErrno.SYS_HW;
                 }
             }
-            if (status == Ec.ErrNone)
+            if (status == UErrno.OK)
             {
                 Console.WriteLine("QUERY OK");
             }
@@ -736,7 +736,7 @@ namespace ImageTool
 
         public int NextOperation(byte opcode, uint operand)
         {
-            int status = Ec.ErrReadFail;
+            int status = UErrno.SYS_HW;
             int i;
             // NEXTOP Command Structure
             mTxBuffer[0] = NEXTOP;
@@ -758,7 +758,7 @@ namespace ImageTool
 
                     if (mSerialPort.ReadByte() == ACK)
                     {
-                        status = Ec.ErrNone;
+                        status = UErrno.OK;
                         break;
                     }
                 }
@@ -766,7 +766,7 @@ namespace ImageTool
             catch (Exception e)
             {
                 Console.WriteLine("NEXTOP error: " + e.Message);
-                status = Ec.ErrWriteFail;
+                status = UErrno.SYS_HW;
             }
             return status;
         }
@@ -775,7 +775,7 @@ namespace ImageTool
 
         public int OtpReadMap(byte cmd, int address, int size, uint timeout, ref byte[] buf)
         {
-            int status = Ec.ErrMax;
+            int status = UErrno.SYS_UNKNOWN;
             byte response = 0;
             int i;
 
@@ -799,7 +799,7 @@ namespace ImageTool
                 // Send Data
                 WriteBuffer(cmdBuffer, 9);
 
-                if (ReadByte(ref response, timeout) == Ec.ErrNone)
+                if (ReadByte(ref response, timeout) == UErrno.OK)
                 {
                     if (response == cmd)
                     {
@@ -807,12 +807,12 @@ namespace ImageTool
                         {
                             buf[i] = (byte)mSerialPort.ReadByte();
                         }
-                        status = Ec.ErrNone;
+                        status = UErrno.OK;
                     }
                     else if (response == ERR)
                     {
                         status = ReadByte(ref response, 10);
-                        if (status == Ec.ErrNone)
+                        if (status == UErrno.OK)
                         {
                             status = response; // Error Code
                             Console.WriteLine("OTP read error: {0}", status);
@@ -824,21 +824,21 @@ namespace ImageTool
                     }
                     else
                     {
-                        status = Ec.ErrRxUnexpectedOpcode;
+                        status = UErrno.SYS_PROTO;
                     }
                 }
             }
             catch (Exception e)
             {
                 Console.WriteLine("OTP read map fail: " + e.Message);
-                status = Ec.ErrWriteFail;
+                status = UErrno.SYS_HW;
             }
             return status;
         }
 
         public int OtpWriteMap(byte cmd, int address, int size, uint timeout, ref byte[] buf)
         {
-            int status = Ec.ErrMax;
+            int status = UErrno.SYS_UNKNOWN;
             byte response = 0;
             int i;
 
@@ -867,16 +867,16 @@ namespace ImageTool
                 // Send Data
                 WriteBuffer(cmdBuffer, 9 + size);
 
-                if (ReadByte(ref response, timeout) == Ec.ErrNone)
+                if (ReadByte(ref response, timeout) == UErrno.OK)
                 {
                     if (response == ACK)
                     {
-                        status = Ec.ErrNone;
+                        status = UErrno.OK;
                     }
                     else if (response == ERR)
                     {
                         status = ReadByte(ref response, 10);
-                        if (status == Ec.ErrNone)
+                        if (status == UErrno.OK)
                         {
                             status = response; // Error Code
                             Console.WriteLine("OTP write error: {0}", status);
@@ -888,14 +888,14 @@ namespace ImageTool
                     }
                     else
                     {
-                        status = Ec.ErrRxUnexpectedOpcode;
+                        status = UErrno.SYS_PROTO;
                     }
                 }
             }
             catch (Exception e)
             {
                 Console.WriteLine("OTP write map fail: " + e.Message);
-                status = Ec.ErrWriteFail;
+                status = UErrno.SYS_HW;
             }
             return status;
         }
@@ -924,7 +924,7 @@ namespace ImageTool
         // NOR flash operations
         private int NOR_ReadFlashPage(ref byte[] buf, uint address)
         {
-            int status = Ec.ErrReadFail;
+            int status = UErrno.SYS_HW;
 
             address -= FLASH_BASE_ADDR;
 
@@ -943,14 +943,14 @@ namespace ImageTool
                 WriteBuffer(mTxBuffer, 5);
 
                 status = ReceiveData(ref buf, 0, Timeout_NorReadPage);
-                if (status != Ec.ErrNone)
+                if (status != UErrno.OK)
                 {
                     Console.WriteLine("XM_READ address={0:X8} error: {1}", address, status);
                 }
             }
             catch (Exception e)
             {
-                status = Ec.ErrWriteFail;
+                status = UErrno.SYS_HW;
                 Console.WriteLine("XM_READ address={0:X8} exeption: {1}", address, e.Message);
             }
 
@@ -963,7 +963,7 @@ namespace ImageTool
             uint timeout = ((sizeIn4KB / 10) == 0 ? 1 : ((sizeIn4KB / 10) + 1)) * 100;
 
             byte check = 0;
-            int status = Ec.ErrWriteFail;
+            int status = UErrno.SYS_HW;
 
             address -= FLASH_BASE_ADDR;
             mTxBuffer[0] = XM_ERASE;
@@ -988,7 +988,7 @@ namespace ImageTool
 
                     // Wait response
                     status = ReadByte(ref check, timeout);
-                    if (status == Ec.ErrNone)
+                    if (status == UErrno.OK)
                     {
                         if (check == ACK)
                         {
@@ -999,7 +999,7 @@ namespace ImageTool
                         {
                             // ERR
                             status = ReadByte(ref check, 10);
-                            if (status == Ec.ErrNone)
+                            if (status == UErrno.OK)
                             {
                                 status = check; // Error Code
                                 Console.WriteLine("NOR erase addr=0x{0:X8} size=0x{1:X4} fail: {2}", address, sizeIn4KB, status);
@@ -1007,12 +1007,12 @@ namespace ImageTool
                             }
                             else
                             {
-                                status = Ec.ErrRxUnexpectedOpcode;
+                                status = UErrno.SYS_PROTO;
                             }
                         }
                         else
                         {
-                            status = Ec.ErrRxUnexpectedOpcode;
+                            status = UErrno.SYS_PROTO;
                             continue;
                         }
                     }
@@ -1021,14 +1021,14 @@ namespace ImageTool
             catch (Exception e)
             {
                 Console.WriteLine("NOR erase addr=0x{0:X8} size=0x{1:X4} error: {2}", address, sizeIn4KB, e.Message);
-                status = Ec.ErrWriteFail;
+                status = UErrno.SYS_HW;
             }
             return status;
         }
 
         public int NOR_ReadStatusRegister(ref byte[] status, byte cmd, byte len)
         {
-            int eStatus = Ec.ErrReadFail;
+            int eStatus = UErrno.SYS_HW;
             byte response = 0;
 
             mTxBuffer[0] = XM_RXSTS;
@@ -1046,12 +1046,12 @@ namespace ImageTool
 
                     // Wait response
                     eStatus = ReadByte(ref response);
-                    if (eStatus == Ec.ErrNone)
+                    if (eStatus == UErrno.OK)
                     {
                         if (response == XM_RXSTS)
                         {
                             eStatus = ReadBuffer(ref mRxBuffer, 0, len);
-                            if (eStatus == Ec.ErrNone)
+                            if (eStatus == UErrno.OK)
                             {
                                 status[0] = mRxBuffer[0];
                                 if (len == 2)
@@ -1068,7 +1068,7 @@ namespace ImageTool
                         else
                         {
                             Console.WriteLine("XM_RXSTS cmd={0:X2} len={1} fail: got unexpected response opcode {2}", cmd, len, response);
-                            eStatus = Ec.ErrRxUnexpectedOpcode;
+                            eStatus = UErrno.SYS_PROTO;
                         }
                     }
                     else
@@ -1080,14 +1080,14 @@ namespace ImageTool
             catch (Exception e)
             {
                 Console.WriteLine("XM_RXSTS cmd={0:X2} len={1} error: {2}", cmd, len, e.Message);
-                eStatus = Ec.ErrWriteFail;
+                eStatus = UErrno.SYS_HW;
             }
             return eStatus;
         }
 
         public int NOR_WriteStatusRegister(byte cmd, byte len, byte[] value)
         {
-            int eStatus = Ec.ErrReadFail;
+            int eStatus = UErrno.SYS_HW;
             byte response = 0;
 
             mTxBuffer[0] = XM_TXSTS;
@@ -1110,7 +1110,7 @@ namespace ImageTool
 
                     // Wait response
                     eStatus = ReadByte(ref response);
-                    if (eStatus == Ec.ErrNone)
+                    if (eStatus == UErrno.OK)
                     {
                         if (response == ACK)
                         {
@@ -1126,7 +1126,7 @@ namespace ImageTool
                             {
                                 Console.WriteLine("XM_TXSTS cmd={0:X2} len={1} val={2:X4} error: got unexpected response opcode {3}", cmd, len, (value[0] + (value[1] << 8)), response);
                             }
-                            eStatus = Ec.ErrRxUnexpectedOpcode;
+                            eStatus = UErrno.SYS_PROTO;
                         }
                     }
                     else
@@ -1152,7 +1152,7 @@ namespace ImageTool
                 {
                     Console.WriteLine("XM_TXSTS cmd={0:X2} len={1} val={2:X4} exeption: {3}", cmd, len, (value[0] + (value[1] << 8)), e.Message);
                 }
-                eStatus = Ec.ErrWriteFail;
+                eStatus = UErrno.SYS_HW;
             }
             return eStatus;
         }
@@ -1181,19 +1181,19 @@ namespace ImageTool
 
             timeout = Math.Max(( (size / 1024) == 0 ? 1 : ((size / 1024) + 1) ), 5000);
             int status = ReadByte(ref response, timeout);
-            if (status == Ec.ErrNone)
+            if (status == UErrno.OK)
             {
                 if (response == XM_CHKSM)
                 {
                     status = ReadBuffer(ref mRxBuffer, 0, 4);
-                    if (status == Ec.ErrNone)
+                    if (status == UErrno.OK)
                     {
                         result = (uint)(mRxBuffer[0] + (mRxBuffer[1] << 8) + (mRxBuffer[2] << 16) + (mRxBuffer[3] << 24));
                     }
                 }
                 else
                 {
-                    status = Ec.ErrRxUnexpectedOpcode;
+                    status = UErrno.SYS_PROTO;
                 }
             }
             return status;
@@ -1202,7 +1202,7 @@ namespace ImageTool
         // XM_READ, BootMediaType == Nor
         public int NOR_ReadFlash(uint address, uint sizeIn1KB, string file)
         {
-            int status = Ec.ErrReadFail;
+            int status = UErrno.SYS_HW;
 
             uint curAddr;
 
@@ -1215,7 +1215,7 @@ namespace ImageTool
                     for (uint i = 0; i < sizeIn1KB; i++)
                     {
                         status = NOR_ReadFlashPage(ref mRxBuffer, curAddr);
-                        if (status == Ec.ErrNone)
+                        if (status == UErrno.OK)
                         {
                             writer.Write(mRxBuffer, 0, PageSize1KB);
                         }
@@ -1229,7 +1229,7 @@ namespace ImageTool
                 }
                 catch (Exception e)
                 {
-                    status = Ec.ErrWriteFail;
+                    status = UErrno.SYS_HW;
                     Console.WriteLine("Read NOR flash address = {0: X6} exception: {1}", curAddr, e.Message);
                 }
                 finally
@@ -1244,7 +1244,7 @@ namespace ImageTool
         // NAND flash operations
         private int NAND_ReadFlashPage(ref byte[] buf, uint address)
         {
-            int status = Ec.ErrReadFail;
+            int status = UErrno.SYS_HW;
 
             mTxBuffer[0] = DM_READ;
 
@@ -1262,14 +1262,14 @@ namespace ImageTool
                 WriteBuffer(mTxBuffer, 5);
 
                 status = ReceiveData(ref buf, 0, Timeout_NandReadPage);
-                if (status != Ec.ErrNone)
+                if (status != UErrno.OK)
                 {
                     Console.WriteLine("DM_READ address={0:X8} error: {1}", address, status);
                 }
             }
             catch (Exception e)
             {
-                status = Ec.ErrWriteFail;
+                status = UErrno.SYS_HW;
                 Console.WriteLine("DM_READ address={0:X8} exeption: {1}", address, e.Message);
             }
 
@@ -1279,7 +1279,7 @@ namespace ImageTool
         public int NAND_EraseFlashBlock(uint address, bool force)
         {
             byte check = 0;
-            int status = Ec.ErrWriteFail;
+            int status = UErrno.SYS_HW;
 
             mTxBuffer[0] = DM_ERASE;
             mTxBuffer[1] = force ? (byte)1 : (byte)0;
@@ -1301,7 +1301,7 @@ namespace ImageTool
 
                     // Wait response
                     status = ReadByte(ref check, Timeout_NandEraseBlock);
-                    if (status == Ec.ErrNone)
+                    if (status == UErrno.OK)
                     {
                         if (check == ACK)
                         {
@@ -1313,7 +1313,7 @@ namespace ImageTool
                         {
                             // ERR
                             status = ReadByte(ref check, 10);
-                            if (status == Ec.ErrNone)
+                            if (status == UErrno.OK)
                             {
                                 status = check; // Error Code
                                 Console.WriteLine("NAND erase addr=0x{0:X8} error: {1}", address, status);
@@ -1326,7 +1326,7 @@ namespace ImageTool
                         }
                         else
                         {
-                            status = Ec.ErrRxUnexpectedOpcode;
+                            status = UErrno.SYS_PROTO;
                             Console.WriteLine("NAND erase addr=0x{0:X8} error: expected ACK/ERR response got {1}", address, check);
                         }
                     }
@@ -1339,7 +1339,7 @@ namespace ImageTool
             catch (Exception e)
             {
                 Console.WriteLine("NAND erase addr=0x{0:X8} exeption: {1}", address, e.Message);
-                status = Ec.ErrWriteFail;
+                status = UErrno.SYS_HW;
             }
             return status;
         }
@@ -1368,11 +1368,11 @@ namespace ImageTool
         
         public int NAND_EraseFlash(uint address, uint size, bool force)
         {
-            int status = Ec.ErrNone;
+            int status = UErrno.OK;
             int i;
 
             // Align to erase block face
-            int s = Ec.ErrReadFail;
+            int s = UErrno.SYS_HW;
             uint startAddr = NAND_GetBlockAlignedPageAddress(address);
             uint pagesPerBlock = mDeviceInfo.FlashBlockSize / mDeviceInfo.FlashPageSize;
             uint blocksInWholeImage = (size / pagesPerBlock) + (uint)(size % pagesPerBlock == 0 ? 0 : 1);
@@ -1383,11 +1383,11 @@ namespace ImageTool
             for (i = 0; i < blocksInWholeImage; startAddr += pagesPerBlock, i++)
             {
                 s = NAND_EraseFlashBlock(startAddr, force);
-                if (s == Ec.ErrNone || s == Ec.ErrBadBlock)
+                if (s == UErrno.OK || s == UErrno.DEV_NAND_BAD_BLOCK)
                 {
                     continue;
                 }
-                if (s == Ec.ErrNandEraseFailAfterRetry)
+                if (s == UErrno.DEV_NAND_WORN_BLOCK)
                 {
                     continue;
                 }
@@ -1404,7 +1404,7 @@ namespace ImageTool
         public int NAND_CheckBadBlock(uint address, out byte status)
         {
             byte check = 0;
-            int res = Ec.ErrWriteFail;
+            int res = UErrno.SYS_HW;
             status = 0;
 
             mTxBuffer[0] = DM_CHKBAD;
@@ -1426,13 +1426,13 @@ namespace ImageTool
 
                     // Wait response
                     res = ReadByte(ref check, Timeout_NandEraseBlock);
-                    if (res == Ec.ErrNone)
+                    if (res == UErrno.OK)
                     {
                         if (check == DM_CHKBAD)
                         {
                             // DM_CHKBAD
                             res = ReadByte(ref check, 10);
-                            if (res == Ec.ErrNone)
+                            if (res == UErrno.OK)
                             {
                                 status = check;
                                 break;
@@ -1446,7 +1446,7 @@ namespace ImageTool
                         {
                             // ERR
                             res = ReadByte(ref check, 10);
-                            if (res == Ec.ErrNone)
+                            if (res == UErrno.OK)
                             {
                                 res = check; // Error Code
                                 Console.WriteLine("DM_CHKBAD addr=0x{0:X8} error: {1}", address, res);
@@ -1459,7 +1459,7 @@ namespace ImageTool
                         }
                         else
                         {
-                            res = Ec.ErrRxUnexpectedOpcode;
+                            res = UErrno.SYS_PROTO;
                             Console.WriteLine("DM_CHKBAD addr=0x{0:X8} error: expected DM_CHKBAD/ERR response got {1}", address, check);
                         }
                     }
@@ -1472,7 +1472,7 @@ namespace ImageTool
             catch (Exception e)
             {
                 Console.WriteLine("DM_CHKBAD addr=0x{0:X8} exeption: {1}", address, e.Message);
-                res = Ec.ErrWriteFail;
+                res = UErrno.SYS_HW;
             }
             return res;
         }
@@ -1481,7 +1481,7 @@ namespace ImageTool
         {
             byte check = 0;
             int i;
-            int status = Ec.ErrWriteFail;
+            int status = UErrno.SYS_HW;
 
             mTxBuffer[0] = DM_MKBAD;
 
@@ -1501,7 +1501,7 @@ namespace ImageTool
 
                     // Wait response
                     status = ReadByte(ref check, Timeout_NandEraseBlock);
-                    if (status == Ec.ErrNone)
+                    if (status == UErrno.OK)
                     {
                         if (check == ACK)
                         {
@@ -1513,7 +1513,7 @@ namespace ImageTool
                         {
                             // ERR
                             status = ReadByte(ref check, 10);
-                            if (status == Ec.ErrNone)
+                            if (status == UErrno.OK)
                             {
                                 status = check; // Error Code
                                 Console.WriteLine("DM_MKBAD addr=0x{0:X8} error: {1}", address, status);
@@ -1526,7 +1526,7 @@ namespace ImageTool
                         }
                         else
                         {
-                            status = Ec.ErrRxUnexpectedOpcode;
+                            status = UErrno.SYS_PROTO;
                             Console.WriteLine("DM_MKBAD addr=0x{0:X8} error: expected ACK/ERR response got {1}", address, check);
                         }
                     }
@@ -1539,7 +1539,7 @@ namespace ImageTool
             catch (Exception e)
             {
                 Console.WriteLine("DM_MKBAD addr=0x{0:X8} exeption: {1}", address, e.Message);
-                status = Ec.ErrWriteFail;
+                status = UErrno.SYS_HW;
             }
             return status;
         }
@@ -1547,7 +1547,7 @@ namespace ImageTool
         public int NAND_CheckNandBlockStatus(uint address, out byte blockStatus, ref ulong[] pageStatus)
         {
             byte check = 0;
-            int status = Ec.ErrWriteFail;
+            int status = UErrno.SYS_HW;
 
             // Zero out return values
             blockStatus = 0;
@@ -1572,13 +1572,13 @@ namespace ImageTool
 
                     // Wait response
                     status = ReadByte(ref check, (uint)(Timeout_NandEraseBlock * mDeviceInfo.FlashPagesPerBlock));
-                    if (status == Ec.ErrNone)
+                    if (status == UErrno.OK)
                     {
                         if (check == DM_CHKBLK)
                         {
                             // DM_CHKBLK
                             status = ReadBuffer(ref mRxBuffer, 0, 1 + 8 + 8);
-                            if (status == Ec.ErrNone)
+                            if (status == UErrno.OK)
                             {
                                 blockStatus = mRxBuffer[0];
                                 pageStatus[0] = (ulong)mRxBuffer[1] + ((ulong)mRxBuffer[2] << 8) + ((ulong)mRxBuffer[3] << 16) + ((ulong)mRxBuffer[4] << 24) + ((ulong)mRxBuffer[5] << 32) + ((ulong)mRxBuffer[6] << 40) + ((ulong)mRxBuffer[7] << 48) + ((ulong)mRxBuffer[8] << 56);
@@ -1595,7 +1595,7 @@ namespace ImageTool
                         {
                             // ERR
                             status = ReadByte(ref check, 10);
-                            if (status == Ec.ErrNone)
+                            if (status == UErrno.OK)
                             {
                                 status = check; // Error Code
                                 Console.WriteLine("DM_CHKBLK addr=0x{0:X8} error: {1}", address, status);
@@ -1608,7 +1608,7 @@ namespace ImageTool
                         }
                         else
                         {
-                            status = Ec.ErrRxUnexpectedOpcode;
+                            status = UErrno.SYS_PROTO;
                             Console.WriteLine("DM_CHKBLK addr=0x{0:X8} error: expected DM_CHKBLK/ERR response got {1}", address, check);
                         }
                     }
@@ -1621,7 +1621,7 @@ namespace ImageTool
             catch (Exception e)
             {
                 Console.WriteLine("DM_CHKBLK addr=0x{0:X8} exeption: {1}", address, e.Message);
-                status = Ec.ErrWriteFail;
+                status = UErrno.SYS_HW;
             }
             return status;
         }
@@ -1629,7 +1629,7 @@ namespace ImageTool
 
         public int NAND_ReadStatusRegister(byte cmd, byte address, out byte status)
         {
-            int eStatus = Ec.ErrReadFail;
+            int eStatus = UErrno.SYS_HW;
             byte response = 0;
 
             mTxBuffer[0] = DM_RXSTS;
@@ -1649,12 +1649,12 @@ namespace ImageTool
 
                     // Wait response
                     eStatus = ReadByte(ref response);
-                    if (eStatus == Ec.ErrNone)
+                    if (eStatus == UErrno.OK)
                     {
                         if (response == DM_RXSTS)
                         {
                             eStatus = ReadByte(ref response);
-                            if (eStatus == Ec.ErrNone)
+                            if (eStatus == UErrno.OK)
                             {
                                 status = response;
                                 break;
@@ -1667,7 +1667,7 @@ namespace ImageTool
                         else
                         {
                             Console.WriteLine("DM_RXSTS cmd={0:X2} addr={1} error: got unexpected response opcode {2}", cmd, address, response);
-                            eStatus = Ec.ErrRxUnexpectedOpcode;
+                            eStatus = UErrno.SYS_PROTO;
                         }
                     }
                     else
@@ -1679,14 +1679,14 @@ namespace ImageTool
             catch (Exception e)
             {
                 Console.WriteLine("XM_RXSTS cmd={0:X2} addr={1} exeption: {2}", cmd, address, e.Message);
-                eStatus = Ec.ErrWriteFail;
+                eStatus = UErrno.SYS_HW;
             }
             return eStatus;
         }
 
         public int NAND_WriteStatusRegister(byte cmd, byte address, byte value)
         {
-            int eStatus = Ec.ErrReadFail;
+            int eStatus = UErrno.SYS_HW;
             byte response = 0;
 
             mTxBuffer[0] = DM_TXSTS;
@@ -1705,7 +1705,7 @@ namespace ImageTool
 
                     // Wait response
                     eStatus = ReadByte(ref response);
-                    if (eStatus == Ec.ErrNone)
+                    if (eStatus == UErrno.OK)
                     {
                         if (response == ACK)
                         {
@@ -1714,7 +1714,7 @@ namespace ImageTool
                         else
                         {
                             Console.WriteLine("DM_TXSTS cmd={0:X2} addr={1} val={2:X2} fail: got unexpected response opcode {3}", cmd, address, value, response);
-                            eStatus = Ec.ErrRxUnexpectedOpcode;
+                            eStatus = UErrno.SYS_PROTO;
                         }
                     }
                     else
@@ -1726,7 +1726,7 @@ namespace ImageTool
             catch (Exception e)
             {
                 Console.WriteLine("DM_TXSTS cmd={0:X2} addr={1} val={2:X2} error: {3}", cmd, address, value, e.Message);
-                eStatus = Ec.ErrWriteFail;
+                eStatus = UErrno.SYS_HW;
             }
             return eStatus;
         }
@@ -1738,7 +1738,7 @@ namespace ImageTool
             if (end <= start || size == 0)
             {
                 Console.WriteLine("Invalid NAND range for checksum: start=0x{0:X8} end=0x{1:X8} size=0x{2:X8}", start, end, size);
-                return Ec.ErrReadFail;
+                return UErrno.SYS_HW;
             }
 
             //send cmd
@@ -1769,12 +1769,12 @@ namespace ImageTool
             uint timeout = Math.Max(( size * 10 ), 5000);
             byte response = 0;
             int status = ReadByte(ref response, timeout);
-            if (status == Ec.ErrNone)
+            if (status == UErrno.OK)
             {
                 if (response == DM_CHKSM)
                 {
                     status = ReadBuffer(ref mRxBuffer, 0, 4);
-                    if (status == Ec.ErrNone)
+                    if (status == UErrno.OK)
                     {
                         result = (uint)(mRxBuffer[0] + (mRxBuffer[1] << 8) + (mRxBuffer[2] << 16) + (mRxBuffer[3] << 24));
                     }
@@ -1782,7 +1782,7 @@ namespace ImageTool
                 else if(response == ERR)
                 {
                     status = ReadByte(ref response, 10);
-                    if (status == Ec.ErrNone)
+                    if (status == UErrno.OK)
                     {
                         status = response; // Error Code
                         Console.WriteLine("NAND checksum error: {0}", status);
@@ -1794,7 +1794,7 @@ namespace ImageTool
                 }
                 else
                 {
-                    status = Ec.ErrRxUnexpectedOpcode;
+                    status = UErrno.SYS_PROTO;
                 }
             }
             return status;
@@ -1802,7 +1802,7 @@ namespace ImageTool
 
         public int NAND_ReadFlash(uint start, uint end, uint size, string file)
         {
-            int status = Ec.ErrReadFail;
+            int status = UErrno.SYS_HW;
 
             // Convert absolute flash address to 'this severe device expected address' (SDA)
             uint startSDA = NAND_GetPageAddress(start);
@@ -1817,7 +1817,7 @@ namespace ImageTool
                     for (currentSDA = startSDA; currentSDA < endSDA; currentSDA += 1)
                     {
                         status = NAND_ReadFlashPage(ref mRxBuffer, currentSDA);
-                        if (status == Ec.ErrNone)
+                        if (status == UErrno.OK)
                         {
                             writer.Write(mRxBuffer, 0, (int)mDeviceInfo.FlashPageSize);
                             if ((++goodPageCount) < size)
@@ -1832,10 +1832,10 @@ namespace ImageTool
                         }
                         else
                         {
-                            if (status == Ec.ErrBadBlock)
+                            if (status == UErrno.DEV_NAND_BAD_BLOCK)
                             {
                                 Console.WriteLine("Read NAND flash page {0:X6} warning: bad block", currentSDA);
-                                status = Ec.ErrNone;
+                                status = UErrno.OK;
                                 continue;
                             }
                             else
@@ -1850,13 +1850,13 @@ namespace ImageTool
                     if (goodPageCount < size)
                     {
                         Console.WriteLine("Read NAND flash page {0:X6}-{1:X6} for {2} pages fail: no enough good blocks", startSDA, endSDA, size);
-                        status = Ec.ErrBadBlock;
+                        status = UErrno.DEV_NAND_BAD_BLOCK;
                     }
 
                 }
                 catch (Exception e)
                 {
-                    status = Ec.ErrWriteFail;
+                    status = UErrno.SYS_HW;
                     Console.WriteLine("Read NAND flash page {0:X6} exception: {1}", currentSDA, e.Message);
                 }
                 finally

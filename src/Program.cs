@@ -1,0 +1,22 @@
+using System;
+using System.Windows.Forms;
+
+namespace ImageTool
+{
+    /// <summary>
+    /// Application entry point.
+    /// </summary>
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new ImageTool());
+        }
+    }
+}
