@@ -108,7 +108,7 @@ namespace ImageTool.Tests
     {
         public readonly ImageTool Form;
 
-        public static string Folder => AppDomain.CurrentDomain.BaseDirectory;
+        public static string Folder => Path.GetDirectoryName(typeof(Window).Assembly.Location);
 
         /// <summary>Opens the program's main window, by default without the settings of an earlier run</summary>
         public Window(bool keepSettings = false)
@@ -193,7 +193,7 @@ namespace ImageTool.Tests
         {
             get
             {
-                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                string dir = Window.Folder;
                 while (!File.Exists(Path.Combine(dir, "stubs", "board.py")))
                     dir = Path.GetDirectoryName(dir);
                 return dir;
@@ -238,5 +238,25 @@ namespace ImageTool.Tests
             process.WaitForExit(5000);
             Directory.Delete(Dir, true);
         }
+    }
+}
+
+namespace ImageTool.Tests
+{
+    static class Files
+    {
+        /// <summary>A temp file of random bytes</summary>
+        public static string Random(int size, int seed, string name = "image.bin")
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "it-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var data = new byte[size];
+            new Random(seed).NextBytes(data);
+            string path = Path.Combine(dir, name);
+            File.WriteAllBytes(path, data);
+            return path;
+        }
+
+        public static string Profile(string name) => Path.Combine(Window.Folder, "Devices", name);
     }
 }
