@@ -97,7 +97,6 @@ namespace ImageTool
             comboBox_Baudrate.SelectedItem = mRtSettings.Baudrate;
             if (comboBox_Baudrate.SelectedIndex < 0)
                 comboBox_Baudrate.SelectedIndex = 0;
-            comboBox_COM.Text = mRtSettings.ComPort;
             HandleUpdateSerialPortComboBox();
 
             textBox_FlashStartAddr.Text = string.Format("0x{0:X8}", mRtSettings.EraseStartAddr);
@@ -314,7 +313,7 @@ namespace ImageTool
             }
             updateComListLater = false;
 
-            string current = comboBox_COM.Text;
+            string current = (comboBox_COM.SelectedItem != null) ? comboBox_COM.Text : (mRtSettings.ComPort ?? "");
             string[] ports = SerialPort.GetPortNames();
             Array.Sort(ports);
             comboBox_COM.Items.Clear();
