@@ -243,7 +243,9 @@ namespace ImageTool
             int actualSize;
             try
             {
-                actualSize = mSerialPort.Read(buf, offset, size);
+                // SerialPort.Read may return fewer bytes than asked
+                for (actualSize = 0; actualSize < size; )
+                    actualSize += mSerialPort.Read(buf, offset + actualSize, size - actualSize);
                 if (actualSize == size)
                 {
                     status = UErrno.OK;
