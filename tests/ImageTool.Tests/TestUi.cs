@@ -55,12 +55,12 @@ namespace ImageTool.Tests
             }
         }
 
-        /// <summary>Waits for a dialog (any open form that is not a main window)</summary>
-        public static Form WaitDialog(int timeoutMs = 60000)
+        /// <summary>Waits for a dialog: an open form that is not a main window, of the type named if one is</summary>
+        public static Form WaitDialog(int timeoutMs = 60000, string type = null)
         {
             Form dialog = null;
-            WaitFor(() => (dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => !(f is ImageTool) && f.Visible)) != null,
-                "a dialog", timeoutMs);
+            WaitFor(() => (dialog = Application.OpenForms.Cast<Form>().LastOrDefault(
+                f => !(f is ImageTool) && f.Visible && (type == null || f.GetType().Name == type))) != null, type ?? "a dialog", timeoutMs);
             return dialog;
         }
 
@@ -78,7 +78,7 @@ namespace ImageTool.Tests
         /// <summary>Answers the next message box with the button of that text, returns the message</summary>
         public static string Answer(string button = "OK")
         {
-            Form dialog = WaitDialog();
+            Form dialog = WaitDialog(type: "MessageBoxForm");
             return Run(() =>
             {
                 string text = (string)Field(dialog, "msgbox_text");
@@ -90,7 +90,7 @@ namespace ImageTool.Tests
         /// <summary>Answers the next open/save file dialog with the path</summary>
         public static void AnswerFile(string path)
         {
-            Form dialog = WaitDialog();
+            Form dialog = WaitDialog(type: "DialogForm");
             Run(() =>
             {
                 object fileDialog = Field(dialog, "owner");

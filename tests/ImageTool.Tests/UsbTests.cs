@@ -61,13 +61,6 @@ namespace ImageTool.Tests
             WaitLog(w, done, " is closed.");
         }
 
-        /// <summary>Ui.Answer for a message box over another dialog</summary>
-        static string Answer(string button = "OK")
-        {
-            Ui.WaitFor(() => Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == "MessageBoxForm"), "a message box");
-            return Ui.Answer(button);
-        }
-
         static T Ctl<T>(Form f, string name) => (T)f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
 
         static void Press(Form f, string handler) =>
@@ -107,7 +100,7 @@ namespace ImageTool.Tests
 
                 w.Click("button_Start_Click");
                 w.Click("button_Start_Click");
-                Assert.Equal("Operation cancelled(0x130)!\n", Answer());
+                Assert.Equal("Operation cancelled(0x130)!\n", Ui.Answer());
                 WaitLog(w, " is closed.");
                 Assert.True(board.Flash(0, 5000).All(b => b == 0xFF));
 
@@ -224,7 +217,7 @@ namespace ImageTool.Tests
                     Ctl<TextBox>(f, "textBox_NandTxStsRegVal").Text = "0x08";
                     Press(f, "button_NandTxStatus_Click");
                 });
-                Assert.Equal("Succeed to write flash register.", Answer());
+                Assert.Equal("Succeed to write flash register.", Ui.Answer());
                 WaitLog(w, "NAND flash register access done");
                 Assert.Equal("0x08", board.Reg("a0"));
                 Ui.Run(() => f.Close());
@@ -248,7 +241,7 @@ namespace ImageTool.Tests
                     Ctl<TextBox>(f, "textBox_NorTxStsRegVal").Text = "0x40";
                     Press(f, "button_NorTxStatus_Click");
                 });
-                Assert.Equal("Succeed to write flash register.", Answer());
+                Assert.Equal("Succeed to write flash register.", Ui.Answer());
                 WaitLog(w, "NOR flash register access done");
                 Assert.Equal("0x40", board.Reg("sr1"));
                 Ui.Run(() => f.Close());
@@ -282,12 +275,12 @@ namespace ImageTool.Tests
 
                 Ui.Run(() => Ctl<TextBox>(f, "textBox_Block").Text = "5");
                 Ui.Post(() => Press(f, "button_MarkBad_Click"));
-                Assert.Equal("Mark block 5 as BAD block?", Answer());
+                Assert.Equal("Mark block 5 as BAD block?", Ui.Answer());
                 WaitLog(w, "NAND block 5 marked bad");
                 Assert.Equal(new[] { "3", "5" }, File.ReadAllLines(board.FlashFile + ".bad"));
 
                 Ui.Post(() => Press(f, "button_MarkGood_Click"));
-                Assert.StartsWith("Mark block 5 as GOOD block?", Answer());
+                Assert.StartsWith("Mark block 5 as GOOD block?", Ui.Answer());
                 WaitLog(w, "NAND block 5 marked good");
                 Assert.Equal(new[] { "3" }, File.ReadAllLines(board.FlashFile + ".bad"));
                 Ui.Run(() => f.Close());
@@ -307,15 +300,15 @@ namespace ImageTool.Tests
                 const string alarm = "Flash access beyond 16MB, but the device supports flash size <=16MB only";
 
                 w.Click("button_Start_Click");
-                Assert.StartsWith(alarm, Answer());
-                Assert.Equal("USB download error: Operation overrange(0x124)!\n", Answer());
+                Assert.StartsWith(alarm, Ui.Answer());
+                Assert.Equal("USB download error: Operation overrange(0x124)!\n", Ui.Answer());
                 WaitDownload(w);
                 InTempFolder(dir =>
                 {
                     w.SetText("textBox_FlashStartAddr", "0x09000000");
                     w.SetText("richTextBox1", "");
                     w.Click("button_Read_Click");
-                    Assert.StartsWith(alarm, Answer());
+                    Assert.StartsWith(alarm, Ui.Answer());
                     WaitLog(w, "NOR flash read: Start Addr = 0x09000000", " is closed.");
                     Assert.False(File.Exists(Path.Combine(dir, "0x09000000.bin")));
                 });
@@ -376,15 +369,15 @@ namespace ImageTool.Tests
             {
                 w.SetRow(0, true, Files.Random(3000, 9));
                 w.Click("button_Start_Click");
-                Assert.StartsWith("Flash type mis-match:\n* Device: NorFlash\n* Device Profile: NandFlash\n", Answer());
-                Assert.Equal("USB download error: Invalid parameter(0x103)!\n", Answer());
+                Assert.StartsWith("Flash type mis-match:\n* Device: NorFlash\n* Device Profile: NandFlash\n", Ui.Answer());
+                Assert.Equal("USB download error: Invalid parameter(0x103)!\n", Ui.Answer());
                 WaitDownload(w);
 
                 w.SelectPort(Acm8);
                 w.SetRow(0, true, Files.Random(3000, 9), "0x08000000", "0x08010000");
                 w.Click("button_Start_Click");
-                Assert.Equal("boot address range 0x08000000-0x08010000 not aligned to NAND block size 0x20000.", Answer());
-                Answer();
+                Assert.Equal("boot address range 0x08000000-0x08010000 not aligned to NAND block size 0x20000.", Ui.Answer());
+                Ui.Answer();
                 WaitDownload(w);
                 Assert.True(nand.Flash(0, 3000).All(b => b == 0xFF));
             }
@@ -418,11 +411,11 @@ namespace ImageTool.Tests
             {
                 w.SetRow(0, true, Files.Random(3000, 11));
                 w.ClickLater("button_Start_Click");
-                Assert.StartsWith("NAND download via UART are not supported yet", Answer());
+                Assert.StartsWith("NAND download via UART are not supported yet", Ui.Answer());
 
                 w.SetText("textBox_FlashEndAddr", "0x08020000");
                 w.ClickLater("button_Erase_Click");
-                Assert.StartsWith("NAND operations via UART are not supported yet", Answer());
+                Assert.StartsWith("NAND operations via UART are not supported yet", Ui.Answer());
                 Assert.False(w.On(x => x.Get<SerialPort>("serialPort1").IsOpen));
             }
         }
