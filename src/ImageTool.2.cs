@@ -417,7 +417,7 @@ namespace ImageTool
 
             try
             {
-                progressBar1.Value = 0;
+                SetProgress(0);
                 Download_UpdateLog("USB download started...\n");
 
                 ret = Download_UsbPrepare(mUBurnWorker);
@@ -605,12 +605,12 @@ namespace ImageTool
                             txSum += len;
                             if (nextBlockAddr > currBlockAddr)
                             {
-                                progressBar1.Value = (int)(100 * txSum / imageLen);
+                                SetProgress((int)(100 * txSum / imageLen));
                             }
 
                             if (txSum >= imageLen)
                             {
-                                progressBar1.Value = 100;
+                                SetProgress(100);
                                 Console.WriteLine("Image TX done: image length = 0x{0:X} TX size = 0x{1:X}", imageLen, txSum);
                                 break;
                             }
@@ -655,7 +655,7 @@ namespace ImageTool
                         }
                         pos += (uint)len;
                         txSum += len;
-                        progressBar1.Value = (int)(100 * txSum / imageLen);
+                        SetProgress((int)(100 * txSum / imageLen));
 
                         if (txSum >= imageLen)
                         {

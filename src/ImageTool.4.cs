@@ -392,11 +392,19 @@ namespace ImageTool
                     }
                     addr += (uint)len;
                     sent += len;
-                    progressBar1.Value = (int)(100 * sent / total);
+                    SetProgress((int)(100 * sent / total));
                 }
             }
             Download_UpdateLog(name + " download done.\n");
             return DOWNLOAD_OK;
+        }
+
+        /// <summary>
+        /// Shows the progress from a worker thread
+        /// </summary>
+        private void SetProgress(int value)
+        {
+            BeginInvoke(new Action(() => progressBar1.Value = value));
         }
 
         private void XModem_worker_DoWork(object sender, DoWorkEventArgs e)
@@ -407,7 +415,7 @@ namespace ImageTool
 
             try
             {
-                progressBar1.Value = 0;
+                SetProgress(0);
                 Download_UpdateLog("UART download started...\n");
 
                 ret = Download_XmPrepare(XModem_worker);

@@ -328,7 +328,7 @@ namespace ImageTool
 
             mFlashAccessOver16MB = CheckFlashAddressOver16MB(StartAddr + normSizeInB);
 
-            SetButtonStatus(false, false);
+            Invoke(new Action(() => SetButtonStatus(false, false)));
 
             try
             {

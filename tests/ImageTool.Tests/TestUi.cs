@@ -28,6 +28,8 @@ namespace ImageTool.Tests
             {
                 control = new Control();
                 IntPtr handle = control.Handle;
+                // An exception must not end the message loop, or every later test waits forever
+                Application.ThreadException += (sender, e) => Console.WriteLine("UI thread exception: " + e.Exception);
                 ready.Set();
                 Application.Run();
             });
