@@ -66,7 +66,8 @@ namespace ImageTool.Tests
             return dialog;
         }
 
-        static object Field(object obj, string name)
+        /// <summary>A private field of an object, e.g. a dialog's control</summary>
+        public static object Field(object obj, string name)
         {
             for (Type t = obj.GetType(); t != null; t = t.BaseType)
             {
@@ -228,6 +229,16 @@ namespace ImageTool.Tests
                 fs.Seek(offset, SeekOrigin.Begin);
                 fs.Read(buf, 0, count);
                 return buf;
+            }
+        }
+
+        /// <summary>Writes bytes into a state file of the running board (before the board reads that part)</summary>
+        public static void Poke(string file, long offset, byte[] data)
+        {
+            using (var fs = new FileStream(file, FileMode.Open, FileAccess.Write, FileShare.ReadWrite))
+            {
+                fs.Seek(offset, SeekOrigin.Begin);
+                fs.Write(data, 0, data.Length);
             }
         }
 

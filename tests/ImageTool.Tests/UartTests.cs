@@ -15,9 +15,6 @@ namespace ImageTool.Tests
         const string Port = "/dev/ttyUSB50";
         const string SilentPort = "/dev/ttyUSB51";
 
-        static object Field(object obj, string name) =>
-            obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-
         /// <summary>Runs a private event handler of a dialog on the UI thread</summary>
         static void Click(Form form, string handler) => Ui.Run(() =>
             form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty }));
@@ -27,16 +24,6 @@ namespace ImageTool.Tests
 
         static void WaitDownload(Window w) =>
             Ui.WaitFor(() => !w.Get<BackgroundWorker>("XModem_worker").IsBusy && w.Text("button_Download") == "Download", "the download to end");
-
-        /// <summary>Writes bytes into a state file of the board before the board reads that part</summary>
-        static void Poke(string file, long offset, byte[] data)
-        {
-            using (var fs = new FileStream(file, FileMode.Open, FileAccess.Write, FileShare.ReadWrite))
-            {
-                fs.Seek(offset, SeekOrigin.Begin);
-                fs.Write(data, 0, data.Length);
-            }
-        }
 
         static Window Open(string port)
         {
@@ -53,8 +40,8 @@ namespace ImageTool.Tests
             Assert.IsType<FlashProtectionProcessConfirmForm>(dialog);
             Ui.Run(() =>
             {
-                ((RadioButton)Field(dialog, radio)).Checked = true;
-                ((Button)Field(dialog, "button_OK")).PerformClick();
+                ((RadioButton)Ui.Field(dialog, radio)).Checked = true;
+                ((Button)Ui.Field(dialog, "button_OK")).PerformClick();
             });
             Ui.WaitFor(() => !dialog.Visible, "the prompt to close");
         }
@@ -198,7 +185,7 @@ namespace ImageTool.Tests
             using (var w = Open(Port))
             {
                 byte[] data = File.ReadAllBytes(Files.Random(0x3000, 10));
-                Poke(board.FlashFile, 0x10000, data);
+                Board.Poke(board.FlashFile, 0x10000, data);
                 w.SetText("textBox_FlashStartAddr", "0x08011000");
                 w.SetText("textBox_FlashSizeInKB", "4");
 
@@ -220,7 +207,7 @@ namespace ImageTool.Tests
             using (var w = Open(Port))
             {
                 byte[] data = File.ReadAllBytes(Files.Random(0x2000, 12));
-                Poke(board.FlashFile, 0x10000, data);
+                Board.Poke(board.FlashFile, 0x10000, data);
                 w.SetText("textBox_FlashStartAddr", "0x08010000");
                 w.SetText("textBox_FlashSizeInKB", "8");
                 try
@@ -269,10 +256,10 @@ namespace ImageTool.Tests
                 var form = Assert.IsType<NorFlashRegisterAccessForm>(Ui.WaitDialog());
 
                 Click(form, "button_NorRxStatus_Click");
-                Ui.WaitFor(() => ((Label)Field(form, "label_NorRxStsRegVal")).Text == "0x1C", "SR1 to show");
+                Ui.WaitFor(() => ((Label)Ui.Field(form, "label_NorRxStsRegVal")).Text == "0x1C", "SR1 to show");
                 Ui.WaitFor(() => w.Log.Contains("NOR flash register access done"), "the read to end");
 
-                Ui.Run(() => ((TextBox)Field(form, "textBox_NorTxStsRegVal")).Text = "0x00");
+                Ui.Run(() => ((TextBox)Ui.Field(form, "textBox_NorTxStsRegVal")).Text = "0x00");
                 Click(form, "button_NorTxStatus_Click");
                 Ui.WaitFor(() => Application.OpenForms.Cast<Form>().Last(f => f.Visible) != form, "the message box");
                 Assert.Equal("Succeed to write flash register.", Ui.Answer());
@@ -290,7 +277,7 @@ namespace ImageTool.Tests
             {
                 w.ClickLater("checkSupportedFlashSizeToolStripMenuItem_Click");
                 var form = Assert.IsType<CheckSupportedFlashSizeForm>(Ui.WaitDialog());
-                Ui.Run(() => ((RadioButton)Field(form, "radioButton_Gt16MB")).Checked = true);
+                Ui.Run(() => ((RadioButton)Ui.Field(form, "radioButton_Gt16MB")).Checked = true);
                 Click(form, "button_Apply_Click");
                 Ui.WaitFor(() => w.Log.Contains("is closed"), "the eFuse program to end");
                 Ui.Run(() => form.Close());
@@ -313,8 +300,8 @@ namespace ImageTool.Tests
             using (var w = Open(Port))
             {
                 byte[] logical = File.ReadAllBytes(Files.Random(1024, 13)), physical = File.ReadAllBytes(Files.Random(512, 14));
-                Poke(board.EfuseLogicalFile, 0, logical);
-                Poke(board.EfusePhysicalFile, 0, physical);
+                Board.Poke(board.EfuseLogicalFile, 0, logical);
+                Board.Poke(board.EfusePhysicalFile, 0, physical);
 
                 w.Click("button_EfuseRead_Click");
                 Idle(w, "backgroundWorker_Efuse");

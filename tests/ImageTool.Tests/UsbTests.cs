@@ -37,16 +37,6 @@ namespace ImageTool.Tests
 
         static string TempDir() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "usb-" + Guid.NewGuid().ToString("N"))).FullName;
 
-        /// <summary>Writes bytes into a state file of the running board (before the board reads that part)</summary>
-        static void Poke(string file, long offset, byte[] data)
-        {
-            using (var fs = new FileStream(file, FileMode.Open, FileAccess.Write, FileShare.ReadWrite))
-            {
-                fs.Seek(offset, SeekOrigin.Begin);
-                fs.Write(data, 0, data.Length);
-            }
-        }
-
         static void WaitLog(Window w, params string[] texts) =>
             Ui.WaitFor(() => texts.All(t => w.Log.Contains(t)), string.Join(", ", texts));
 
@@ -157,7 +147,7 @@ namespace ImageTool.Tests
             using (var w = Open("AmebaZ_NOR.rdev", Acm8))
             {
                 byte[] data = Bytes(8192, 6);
-                Poke(board.FlashFile, 0x10000, data);
+                Board.Poke(board.FlashFile, 0x10000, data);
                 InTempFolder(dir =>
                 {
                     w.SetText("textBox_FlashStartAddr", "0x08010000");
@@ -183,7 +173,7 @@ namespace ImageTool.Tests
             using (var w = Open("AmebaD_NAND.rdev", Acm9))
             {
                 byte[] data = Bytes(0x40000, 7);
-                Poke(board.FlashFile, 0x40000, data);
+                Board.Poke(board.FlashFile, 0x40000, data);
                 InTempFolder(dir =>
                 {
                     w.SetText("textBox_FlashStartAddr", "0x08040000");
@@ -338,8 +328,8 @@ namespace ImageTool.Tests
             using (var board = new Board(Acm6))
             using (var w = Open("AmebaZ_NOR.rdev", Acm6))
             {
-                Poke(board.EfuseLogicalFile, 0x10, new byte[] { 0xAB, 0x54 });
-                Poke(board.EfusePhysicalFile, 0x20, new byte[] { 0xCD, 0x32 });
+                Board.Poke(board.EfuseLogicalFile, 0x10, new byte[] { 0xAB, 0x54 });
+                Board.Poke(board.EfusePhysicalFile, 0x20, new byte[] { 0xCD, 0x32 });
                 foreach (bool physical in new[] { false, true })
                 {
                     w.On(x => x.Get<RadioButton>("radioButton_EfuseSelectPhysicalMap").Checked = physical);
