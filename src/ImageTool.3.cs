@@ -125,27 +125,27 @@ namespace ImageTool
 
 		private void checkBox2_Image1_CheckedChanged(object sender, EventArgs e)
 		{
-			textBox2_Image1.ForeColor = textBox2_Addr1.ForeColor = (checkBox2_Image1.Checked ? Color.FromName("WindowsText") : Color.FromName("DarkGray"));
+			textBox2_Image1.ForeColor = textBox2_Addr1.ForeColor = (checkBox2_Image1.Checked ? Color.FromName("WindowText") : Color.FromName("DarkGray"));
 		}
 
 		private void checkBox2_Image2_CheckedChanged(object sender, EventArgs e)
 		{
-			textBox2_Image2.ForeColor = textBox2_Addr2.ForeColor = (checkBox2_Image2.Checked ? Color.FromName("WindowsText") : Color.FromName("DarkGray"));
+			textBox2_Image2.ForeColor = textBox2_Addr2.ForeColor = (checkBox2_Image2.Checked ? Color.FromName("WindowText") : Color.FromName("DarkGray"));
 		}
 
 		private void checkBox2_Image3_CheckedChanged(object sender, EventArgs e)
 		{
-			textBox2_Image3.ForeColor = textBox2_Addr3.ForeColor = (checkBox2_Image3.Checked ? Color.FromName("WindowsText") : Color.FromName("DarkGray"));
+			textBox2_Image3.ForeColor = textBox2_Addr3.ForeColor = (checkBox2_Image3.Checked ? Color.FromName("WindowText") : Color.FromName("DarkGray"));
 		}
 
 		private void checkBox2_Image4_CheckedChanged(object sender, EventArgs e)
 		{
-			textBox2_Image4.ForeColor = textBox2_Addr4.ForeColor = (checkBox2_Image4.Checked ? Color.FromName("WindowsText") : Color.FromName("DarkGray"));
+			textBox2_Image4.ForeColor = textBox2_Addr4.ForeColor = (checkBox2_Image4.Checked ? Color.FromName("WindowText") : Color.FromName("DarkGray"));
 		}
 
 		private void checkBox2_Image5_CheckedChanged(object sender, EventArgs e)
 		{
-			textBox2_Image5.ForeColor = textBox2_Addr5.ForeColor = (checkBox2_Image5.Checked ? Color.FromName("WindowsText") : Color.FromName("DarkGray"));
+			textBox2_Image5.ForeColor = textBox2_Addr5.ForeColor = (checkBox2_Image5.Checked ? Color.FromName("WindowText") : Color.FromName("DarkGray"));
 		}
 
 		private bool rdp_image_size_16byte_aligned(FileStream stream)

@@ -178,7 +178,7 @@ namespace ImageTool
                 DeviceImageInfo image = profile.Images[i];
                 int row = dataGridView1.Rows.Add(info.Enabled, image.ImageName, info.ImagePath, null,
                     image.StartAddress, image.EndAddress, image.FullErase);
-                dataGridView1.Rows[row].DefaultCellStyle.ForeColor = info.Enabled ? Color.FromName("WindowsText") : Color.DarkGray;
+                dataGridView1.Rows[row].DefaultCellStyle.ForeColor = info.Enabled ? Color.FromName("WindowText") : Color.DarkGray;
             }
 
             comboBox_EncMode_SelectedIndexChanged(this, EventArgs.Empty);

@@ -57,7 +57,7 @@ namespace ImageTool
             {
                 if ((bool)((DataGridViewCheckBoxCell)(this.dataGridView1.Rows[e.RowIndex].Cells[0])).FormattedValue) 
                 {
-                    dataGridView1.Rows[e.RowIndex].DefaultCellStyle.ForeColor = Color.FromName("WindowsText");
+                    dataGridView1.Rows[e.RowIndex].DefaultCellStyle.ForeColor = Color.FromName("WindowText");
                 }
                 else
                 {

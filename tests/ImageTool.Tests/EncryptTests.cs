@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -69,6 +70,7 @@ namespace ImageTool.Tests
             byte[] plain = File.ReadAllBytes(image).Concat(Enumerable.Repeat((byte)0xFF, 4080 - 1000)).ToArray();
             using (var w = Encrypting("AmebaZ_NOR.rdev", 0, image, "0x08000000"))
             {
+                Assert.Equal(SystemColors.WindowText, w.On(x => x.Get<TextBox>("textBox2_Image1").ForeColor));
                 w.Click("button_Encrypt_Click");
                 Ui.WaitFor(() => w.Text("richTextBox2").Contains("Encryption done"), "the encryption");
             }

@@ -40,7 +40,7 @@ namespace ImageTool.Tests
                 Ui.AnswerFile(image);
                 w.SetRow(1, true, image);
                 Assert.Equal(image, Rows(w)[1][2]);
-                Assert.Equal(Color.FromName("WindowsText"), w.On(x => x.Get<DataGridView>("dataGridView1").Rows[1].DefaultCellStyle.ForeColor));
+                Assert.Equal(SystemColors.WindowText, w.On(x => x.Get<DataGridView>("dataGridView1").Rows[1].DefaultCellStyle.ForeColor));
                 w.SetRow(1, false, image);
                 Assert.Equal(Color.DarkGray, w.On(x => x.Get<DataGridView>("dataGridView1").Rows[1].DefaultCellStyle.ForeColor));
             }
@@ -93,6 +93,7 @@ namespace ImageTool.Tests
             {
                 Assert.True(saved.Equals(w.Get<RtSettings>("mRtSettings")));
                 Assert.Equal(new[] { "True", "image2_all_ota1", image }, Rows(w)[2].Take(3));
+                Assert.Equal(SystemColors.WindowText, w.On(x => x.Get<DataGridView>("dataGridView1").Rows[2].DefaultCellStyle.ForeColor));
                 Assert.Equal(new[] { "921600", "0x08010000", "0x08020000", "64" },
                     new[] { "comboBox_Baudrate", "textBox_FlashStartAddr", "textBox_FlashEndAddr", "textBox_FlashSizeInKB" }.Select(w.Text));
             }
