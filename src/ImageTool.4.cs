@@ -124,7 +124,7 @@ namespace ImageTool
         private void ImageTool_FormClosing(object sender, FormClosingEventArgs e)
         {
             bool bProfileUpdated, bRtSettingsUpdated;
-            if (RebuildDeviceProfileAndRtSettings(out bProfileUpdated, out bRtSettingsUpdated) && bRtSettingsUpdated)
+            if (RebuildDeviceProfileAndRtSettings(out bProfileUpdated, out bRtSettingsUpdated))
                 SaveRtSettings();
         }
 
@@ -255,7 +255,7 @@ namespace ImageTool
         {
             try
             {
-                File.WriteAllText(path, SerializeDeviceProfile());
+                File.WriteAllText(path, SerializeDeviceProfile(), System.Text.Encoding.Unicode);
             }
             catch (Exception ex)
             {

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using Xunit;
 
 namespace ImageTool.Tests
@@ -63,6 +64,8 @@ namespace ImageTool.Tests
                 Ui.AnswerFile(copy);
                 Ui.WaitFor(() => w.Log.Contains(copy + " saved"), "the save as");
             }
+            new XmlDocument().Load(profile);
+            new XmlDocument().Load(copy);
             using (var w = new Window())
             {
                 w.OpenProfile(profile);
@@ -76,7 +79,7 @@ namespace ImageTool.Tests
         [Fact]
         public void SettingsComeBackAtTheNextStart()
         {
-            string image = Files.Random(10, 2);
+            string image = Files.Random(10, 2), copy = CopyOfProfile();
             RtSettings saved;
             using (var w = new Window())
             {
@@ -96,6 +99,15 @@ namespace ImageTool.Tests
                 Assert.Equal(SystemColors.WindowText, w.On(x => x.Get<DataGridView>("dataGridView1").Rows[2].DefaultCellStyle.ForeColor));
                 Assert.Equal(new[] { "921600", "0x08010000", "0x08020000", "64" },
                     new[] { "comboBox_Baudrate", "textBox_FlashStartAddr", "textBox_FlashEndAddr", "textBox_FlashSizeInKB" }.Select(w.Text));
+
+                // Only another profile opened: it is the one loaded at the next start
+                w.OpenProfile(copy);
+                Ui.WaitFor(() => w.Log.Contains(copy + " loaded"), "the other profile");
+            }
+            using (var w = new Window(keepSettings: true))
+            {
+                Assert.Equal(copy, w.Get<RtSettings>("mRtSettings").Profile);
+                Assert.True(w.Get<bool>("mDeviceProfileLoaded"));
             }
         }
 
