@@ -102,7 +102,6 @@ namespace ImageTool.Tests
 
                 // Only another profile opened: it is the one loaded at the next start
                 w.OpenProfile(copy);
-                Ui.WaitFor(() => w.Log.Contains(copy + " loaded"), "the other profile");
             }
             using (var w = new Window(keepSettings: true))
             {

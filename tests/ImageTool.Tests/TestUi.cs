@@ -151,7 +151,7 @@ namespace ImageTool.Tests
         {
             ClickLater("toolStripMenuItem_Open_Click");
             Tests.Ui.AnswerFile(path);
-            Tests.Ui.WaitFor(() => Get<bool>("mDeviceProfileLoaded"), "the profile");
+            Tests.Ui.WaitFor(() => Log.Contains(path + " loaded"), "the profile");
         }
 
         /// <summary>Picks the port in the COM list, as refreshed when it drops down</summary>
