@@ -99,6 +99,11 @@ namespace ImageTool
                 {
                     backgroundWorker_SetSpicAddrMode.CancelAsync();
                 }
+                else
+                {
+                    e.Cancel = true;
+                    return;
+                }
             }
 
             mDownloadInterface.Download_CloseSerialPort();

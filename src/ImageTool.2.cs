@@ -504,6 +504,8 @@ namespace ImageTool
                 e.Result = UErrno.SYS_HW;
 
                 Console.WriteLine("USB download exception: " + ex.Message);
+                if (needUnlock)
+                    UBurn_LockFlash(flashProtection);
             }
         }
 
@@ -570,7 +572,7 @@ namespace ImageTool
             using (Stream input = File.Open(imagePath, FileMode.Open, FileAccess.Read))
             {
                 Download_UpdateLog(imageName + " download...\n");
-                label4.Text = imageName + ":";
+                BeginInvoke(new Action(() => label4.Text = imageName + ":"));
 
                 imageLen = input.Length;
 

@@ -196,7 +196,7 @@ namespace ImageTool
 			byte[] checksum = new byte[4];
 			bool isAmebaZ = IsChipAmebaZ();
 			bool isAmebaD = IsChipAmebaD();
-			richTextBox2.AppendText($"Image{index} encrypt start...\n");
+			BeginInvoke(new Action(() => richTextBox2.AppendText($"Image{index} encrypt start...\n")));
 			if (encrypt_mode == EncryptMode.ctr_encryption)
 			{
 				if (isAmebaD)
@@ -221,6 +221,7 @@ namespace ImageTool
 				{
 					addr = addr.Substring(2);
 				}
+				addr = addr.PadLeft(8, '0');
 				iv[12] = 0;
 				if (isAmebaZ)
 				{
@@ -256,7 +257,7 @@ namespace ImageTool
 			{
 				fileStream = File.Open(filePath, FileMode.Open, FileAccess.Read);
 			}
-			binaryWriter = new BinaryWriter(File.Open(filePath.Replace(".bin", "-en.bin"), FileMode.Create));
+			binaryWriter = new BinaryWriter(File.Open(Path.ChangeExtension(filePath, null) + "-en" + Path.GetExtension(filePath), FileMode.Create));
 			readCount = fileStream.Read(inBuf, 0, 1024);
 			while (readCount != 0)
 			{
@@ -302,7 +303,7 @@ namespace ImageTool
 			binaryWriter.Flush();
 			binaryWriter.Close();
 			fileStream.Close();
-			richTextBox2.AppendText($"Image{index} encrypt done!\n");
+			BeginInvoke(new Action(() => richTextBox2.AppendText($"Image{index} encrypt done!\n")));
 			return true;
 		}
 
@@ -567,6 +568,7 @@ namespace ImageTool
 				}
 			}
 			pen.Dispose();
+			overlapBrush.Dispose();
 		}
 
 		private void pictureBox3_Paint(object sender, PaintEventArgs e)

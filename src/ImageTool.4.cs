@@ -410,8 +410,8 @@ namespace ImageTool
         private void XModem_worker_DoWork(object sender, DoWorkEventArgs e)
         {
             int ret;
-            bool needUnlock;
-            byte lockState;
+            bool needUnlock = false;
+            byte lockState = 0;
 
             try
             {
@@ -458,6 +458,8 @@ namespace ImageTool
             {
                 Console.WriteLine("UART download exception: " + ex.Message);
                 ret = DOWNLOAD_FAIL;
+                if (needUnlock)
+                    XModem_LockFlash(lockState);
             }
             e.Result = ret;
         }
@@ -657,7 +659,7 @@ namespace ImageTool
                 if (checkBoxes[i].Checked && !encrypt_image(images[i].Text, addrs[i].Text, i + 1, aesKey))
                     return;
             }
-            richTextBox2.AppendText("Encryption done.\n");
+            BeginInvoke(new Action(() => richTextBox2.AppendText("Encryption done.\n")));
         }
 
         #endregion

@@ -68,6 +68,7 @@ namespace ImageTool
 
             for (int i = 0; i < efuseLen; i+=2)
             {
+                str1 = str2 = null;
                 //get Data1
                 if (tab.Rows[i / 16].Cells[i % 16 + 1].Value != null)
                 {
@@ -215,7 +216,7 @@ namespace ImageTool
             FileInfo FileInfo = new FileInfo(filename);
             if (FileInfo.Extension.CompareTo(".map") == 0)
             {
-                using (FileStream f = System.IO.File.Open(filename, FileMode.Open))
+                using (FileStream f = System.IO.File.OpenRead(filename))
                 {
                     byte b;
                     byte b1 = 0;
@@ -255,7 +256,7 @@ namespace ImageTool
             }
             else if (FileInfo.Extension.CompareTo(".bin") == 0)
             {
-                FileStream f = System.IO.File.Open(filename, FileMode.Open);
+                FileStream f = System.IO.File.OpenRead(filename);
                 uint efuse_idx = 0;
 
                 while (f.Position != f.Length)

@@ -249,7 +249,7 @@ namespace ImageTool
                         }
                         else
                         {
-                            return;
+                            throw new FormatException();
                         }
 
                         index = str.IndexOf(pri_key);
@@ -259,7 +259,7 @@ namespace ImageTool
                         }
                         else
                         {
-                            return;
+                            throw new FormatException();
                         }
                     }
                     catch (Exception)

@@ -140,6 +140,7 @@ namespace ImageTool
                     SaveRtSettings();
                 }
             }
+            dlg.Dispose();
         }
 
         private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)

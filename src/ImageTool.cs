@@ -482,7 +482,10 @@ namespace ImageTool
                     HandleAlarm(RtkUtils.AlarmLevel.Info, "Serial port {0} unexpectedly closed!", serialPort1.PortName);
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                Download_UpdateLog(string.Format("ERROR: Flash {0} fail: {1}!\n", IsErasing ? "erase" : "read", ex.Message));
+            }
         }
 
         void backgroundWorker_Erase_Read_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

@@ -25,7 +25,7 @@ namespace ImageTool
             ret = UErrno.OK;
 
             /* Specify flash command */
-            if (comboBox_NandRxStsRegCmd.SelectedIndex == 1) /* Read Internal ECC Status only for Macronix */
+            if ((int)Invoke(new Func<int>(() => comboBox_NandRxStsRegCmd.SelectedIndex)) == 1) /* Read Internal ECC Status only for Macronix */
             {
                 if (devInfo.FlashMID == 0xC2) /* Macronix devices */
                 {
@@ -40,7 +40,7 @@ namespace ImageTool
             else /* Read command */
             {
                 cmd = 0x0F;
-                switch (comboBox_NandRxStsRegAddr.SelectedIndex)
+                switch ((int)Invoke(new Func<int>(() => comboBox_NandRxStsRegAddr.SelectedIndex)))
                 {
                     case 0: /* protection register */
                         addr = 0xA0;
@@ -83,7 +83,7 @@ namespace ImageTool
                 ret = mDownloadInterface.Download_UsbReadNandStatusRegister(cmd, addr, out status);
                 if (ret == UErrno.OK)
                 {
-                    label_NandRxStsRegVal.Text = string.Format("0x{0:X2}", status);
+                    BeginInvoke(new Action(() => label_NandRxStsRegVal.Text = string.Format("0x{0:X2}", status)));
                 }
                 else
                 {
@@ -108,7 +108,7 @@ namespace ImageTool
             ret = UErrno.OK;
 
             /* Specify flash command */
-            switch (comboBox_NandTxStsRegAddr.SelectedIndex)
+            switch ((int)Invoke(new Func<int>(() => comboBox_NandTxStsRegAddr.SelectedIndex)))
             {
                 case 0: /* protection register */
                     addr = 0xA0;
@@ -228,7 +228,7 @@ namespace ImageTool
             int ret;
             Boolean readOp = (Boolean)e.Argument;
 
-            UpdateNandButtonStatus(false);
+            Invoke(new Action(() => UpdateNandButtonStatus(false)));
 
             try
             {

@@ -156,8 +156,12 @@ namespace ImageTool.Tests
                 w.ClickLater("button_EfuseBrowseMapFile_Click");
                 Ui.AnswerFile(map);
                 Assert.Equal(map, w.Text("textBox_EfuseMapFile"));
-                Assert.Equal(MapText(data), LoadAndSaveMap(w, map));
-                Assert.Equal(MapText(data), LoadAndSaveMap(w, Files.Random(512, 3, "efuse.bin")));
+                // Map files are only read: one that is open elsewhere for reading loads
+                using (File.OpenRead(map))
+                    Assert.Equal(MapText(data), LoadAndSaveMap(w, map));
+                string bin = Files.Random(512, 3, "efuse.bin");
+                using (File.OpenRead(bin))
+                    Assert.Equal(MapText(data), LoadAndSaveMap(w, bin));
 
                 w.SetText("textBox_EfuseMapFile", Files.Random(512, 3, "efuse.txt"));
                 w.ClickLater("button_EfuseLoad_Click");

@@ -118,6 +118,7 @@ namespace ImageTool.Tests
 
                 w.ClickLater("button4_LoadKeypair_Click");
                 Ui.AnswerFile(keyless);
+                Assert.Equal("Load key fail. Key format error.\n", Ui.Answer());
                 Assert.Equal("", w.Text("richTextBox4_PublicKey"));
                 Assert.Equal("", w.Text("richTextBox4_PrivateKey"));
             }

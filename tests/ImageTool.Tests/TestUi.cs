@@ -28,6 +28,8 @@ namespace ImageTool.Tests
             {
                 control = new Control();
                 IntPtr handle = control.Handle;
+                // As under a debugger on Windows: a worker that touches a control throws
+                Control.CheckForIllegalCrossThreadCalls = true;
                 // An exception must not end the message loop, or every later test waits forever
                 Application.ThreadException += (sender, e) => Console.WriteLine("UI thread exception: " + e.Exception);
                 ready.Set();

@@ -160,6 +160,11 @@ namespace ImageTool.Tests
                     Assert.True(board.Flash(0x10000, 4096).All(b => b == 0xFF));
                     Assert.Equal(data.Skip(4096), board.Flash(0x11000, 4096));
 
+                    // A read whose file cannot be created says so
+                    Directory.CreateDirectory(Path.Combine(dir, "0x08011000.bin"));
+                    w.SetText("textBox_FlashStartAddr", "0x08011000");
+                    Job(w, "button_Read_Click", "ERROR: Flash read fail: ");
+
                     w.SetText("textBox_FlashStartAddr", "0x08800000");
                     Job(w, "button_Erase_Click", "ERROR: NOR flash erase fail, Operation overrange(0x24)!");
                 });
@@ -306,11 +311,15 @@ namespace ImageTool.Tests
 
                 Form f = Dialog(w, "checkSupportedFlashSizeToolStripMenuItem_Click");
                 w.SetText("richTextBox1", "");
-                Ui.Run(() =>
+                // Closing the dialog while it works, and declining to abort, keeps it and its port open
+                Ui.Post(() =>
                 {
                     Ctl<RadioButton>(f, "radioButton_Gt16MB").Checked = true;
                     Press(f, "button_Apply_Click");
+                    f.Close();
                 });
+                Assert.Equal("Process not completed yet, confirm to abort!", Ui.Answer("Cancel"));
+                Assert.True(Ui.Run(() => f.Visible));
                 WaitLog(w, "Program eFuse done", " is closed.");
                 Assert.Equal(0x02, File.ReadAllBytes(board.EfuseLogicalFile)[2]);
                 Ui.Run(() => f.Close());
@@ -347,6 +356,13 @@ namespace ImageTool.Tests
                     byte[] efuse = File.ReadAllBytes(physical ? board.EfusePhysicalFile : board.EfuseLogicalFile);
                     Assert.Equal(new byte[] { 0x12, 0xED, 0xFF }, efuse.Take(3));
                 }
+
+                // An empty cell is refused, not programmed with the value of the cell before it
+                Ui.Run(() => w.Get<DataGridView>("dataGridView_PhysicalEfuseTable").Rows[0].Cells[3].Value = null);
+                w.ClickLater("button_EfuseProgram_Click");
+                Assert.Equal("Invalid eFuse data at address 0x002.", Ui.Answer());
+                Assert.Equal("eFuse program aborted.", Ui.Answer());
+                Assert.Equal(0xFF, File.ReadAllBytes(board.EfusePhysicalFile)[2]);
             }
         }
 
