@@ -1014,7 +1014,7 @@ namespace ImageTool
         {
             try
             {
-                string s = textBox_Key.Text;
+                string s = (string)Invoke(new Func<string>(() => textBox_Key.Text));
                 string st;
                 for (int i = 0; i < s.Length / 2; ++i)
                 {

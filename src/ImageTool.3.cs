@@ -203,7 +203,7 @@ namespace ImageTool
 				{
 					try
 					{
-						string ivText = textBox_IV.Text;
+						string ivText = (string)Invoke(new Func<string>(() => textBox_IV.Text));
 						for (i = 0; i < ivText.Length / 2; i++)
 						{
 							string hexByte = ivText.Substring(i * 2, 2);

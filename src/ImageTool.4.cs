@@ -457,6 +457,7 @@ namespace ImageTool
             catch (Exception ex)
             {
                 Console.WriteLine("UART download exception: " + ex.Message);
+                Download_UpdateLog("ERROR: UART download fail: " + ex.Message + "\n");
                 ret = DOWNLOAD_FAIL;
                 if (needUnlock)
                     XModem_LockFlash(lockState);
@@ -656,7 +657,8 @@ namespace ImageTool
 
             for (int i = 0; i < checkBoxes.Length; i++)
             {
-                if (checkBoxes[i].Checked && !encrypt_image(images[i].Text, addrs[i].Text, i + 1, aesKey))
+                if ((bool)Invoke(new Func<bool>(() => checkBoxes[i].Checked))
+                    && !encrypt_image((string)Invoke(new Func<string>(() => images[i].Text)), (string)Invoke(new Func<string>(() => addrs[i].Text)), i + 1, aesKey))
                     return;
             }
             BeginInvoke(new Action(() => richTextBox2.AppendText("Encryption done.\n")));

@@ -25,7 +25,7 @@ namespace ImageTool
             {
                 ota_info = new ota_header[Image_num];
             
-                var img_otaAll_fs = new FileStream("ota_header.bin", FileMode.Create);
+                using var img_otaAll_fs = new FileStream("ota_header.bin", FileMode.Create);
                 var binOutAll = new BinaryWriter(img_otaAll_fs);
 
                 binOutAll.Write(header_version);
@@ -186,6 +186,8 @@ namespace ImageTool
                 myp.Start();
                 myp.WaitForExit();
                 output = myp.StandardOutput.ReadToEnd();
+                myp.StandardOutput.Close();
+                myp.Dispose();
                 output = output.Replace("\r", "");
                 if (output != string.Empty)
                 {
@@ -356,6 +358,8 @@ namespace ImageTool
             myp.Start();
             myp.WaitForExit();
             output = myp.StandardOutput.ReadToEnd();
+            myp.StandardOutput.Close();
+            myp.Dispose();
             output = output.Replace("\r", "");
             if (output != string.Empty)
             {
@@ -530,6 +534,8 @@ namespace ImageTool
             myp.Start();
             myp.WaitForExit();
             string output = myp.StandardOutput.ReadToEnd();
+            myp.StandardOutput.Close();
+            myp.Dispose();
             output = output.Replace("\r", "");
             string md5_msg = "MD5:" + "\n";
 

@@ -136,7 +136,7 @@ namespace ImageTool
                 byte status = 0;
                 try
                 {
-                    status = Convert.ToByte(textBox_NandTxStsRegVal.Text, 16);
+                    status = Convert.ToByte((string)Invoke(new Func<string>(() => textBox_NandTxStsRegVal.Text)), 16);
                 }
                 catch (Exception)
                 {
@@ -159,7 +159,7 @@ namespace ImageTool
                 else
                 {
                     RtkUtils.AlarmUtils.HandleAlarm(this, RtkUtils.AlarmLevel.Error,
-                        "Invalid register value: {0}!", textBox_NandTxStsRegVal.Text);
+                        "Invalid register value: {0}!", (string)Invoke(new Func<string>(() => textBox_NandTxStsRegVal.Text)));
                 }
             }
             else

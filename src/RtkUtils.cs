@@ -187,10 +187,12 @@ namespace RtkUtils
             string id = string.Format("VID_{0:X4}&PID_{1:X4}", vid, pid);
             string query = "SELECT * FROM Win32_PnPEntity WHERE Name LIKE '%(" + portName + ")%'";
             using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(query))
+            using (ManagementObjectCollection objects = searcher.Get())
             {
-                foreach (ManagementObject obj in searcher.Get())
+                foreach (ManagementObject obj in objects)
                 {
                     string deviceId = obj["DeviceID"] as string;
+                    obj.Dispose();
                     if (deviceId != null && deviceId.ToUpper().Contains(id))
                         return true;
                 }
