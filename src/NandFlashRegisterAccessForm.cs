@@ -134,9 +134,10 @@ namespace ImageTool
             if (ret == UErrno.OK)
             {
                 byte status = 0;
+                string value = (string)Invoke(new Func<string>(() => textBox_NandTxStsRegVal.Text));
                 try
                 {
-                    status = Convert.ToByte((string)Invoke(new Func<string>(() => textBox_NandTxStsRegVal.Text)), 16);
+                    status = Convert.ToByte(value, 16);
                 }
                 catch (Exception)
                 {
@@ -159,7 +160,7 @@ namespace ImageTool
                 else
                 {
                     RtkUtils.AlarmUtils.HandleAlarm(this, RtkUtils.AlarmLevel.Error,
-                        "Invalid register value: {0}!", (string)Invoke(new Func<string>(() => textBox_NandTxStsRegVal.Text)));
+                        "Invalid register value: {0}!", value);
                 }
             }
             else
