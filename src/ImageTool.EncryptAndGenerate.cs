@@ -402,9 +402,9 @@ namespace ImageTool
 					imageAddr += (uint)imageSize;
 				}
 				imageSize = new FileInfo(textBox3_Image3.Text).Length;
-				if (comboBox_GenerateType.SelectedIndex == 1 && imageAddr >= 134217728)
+				if (comboBox_GenerateType.SelectedIndex == 1 && imageAddr >= UBurn.FLASH_BASE_ADDR)
 				{
-					imageAddr -= 134217728u;
+					imageAddr -= UBurn.FLASH_BASE_ADDR;
 				}
 				if (imageSize != 0)
 				{
@@ -447,9 +447,9 @@ namespace ImageTool
 					imageAddr += (uint)imageSize;
 				}
 				imageSize = new FileInfo(textBox3_Image4.Text).Length;
-				if (comboBox_GenerateType.SelectedIndex == 1 && imageAddr >= 134217728)
+				if (comboBox_GenerateType.SelectedIndex == 1 && imageAddr >= UBurn.FLASH_BASE_ADDR)
 				{
-					imageAddr -= 134217728u;
+					imageAddr -= UBurn.FLASH_BASE_ADDR;
 				}
 				if (imageSize != 0)
 				{
@@ -533,9 +533,9 @@ namespace ImageTool
 					imageAddr += (uint)imageSize;
 				}
 				imageSize = new FileInfo(textBox3_Image6.Text).Length;
-				if (comboBox_GenerateType.SelectedIndex == 1 && imageAddr >= 134217728)
+				if (comboBox_GenerateType.SelectedIndex == 1 && imageAddr >= UBurn.FLASH_BASE_ADDR)
 				{
-					imageAddr -= 134217728u;
+					imageAddr -= UBurn.FLASH_BASE_ADDR;
 				}
 				if (imageSize != 0)
 				{

@@ -113,7 +113,7 @@ namespace ImageTool
         private void toolStripMenuItem_SaveAs_Click(object sender, EventArgs e)
         {
             SaveFileDialog dlg = new SaveFileDialog();
-            dlg.Filter = "Daltazo device profile (*.rdev)|*.rdev";
+            dlg.Filter = "Device profile (*.rdev)|*.rdev";
             bool bProfileUpdated, bRtSettingsUpdated;
             bool bRes;
             if (File.Exists(mRtSettings.Profile))
@@ -180,7 +180,7 @@ namespace ImageTool
         {
             rememberFlashProtectionProcessToolStripMenuItem.Checked = !rememberFlashProtectionProcessToolStripMenuItem.Checked;
             if (!rememberFlashProtectionProcessToolStripMenuItem.Checked)
-                mRtSettings.FlashProtectionProcess = 0;
+                mRtSettings.FlashProtectionProcess = RtSettings.FlashProtectionProcessPrompt;
         }
     }
 }

@@ -32,7 +32,7 @@ namespace ImageTool
             {
                 Download_UpdateLog("* BootMediaType:NAND\n");
                 Download_UpdateLog(string.Format("* FlashMID:0x{0:X2}\n", mDeviceInfo.FlashMID));
-                if (mDeviceInfo.FlashMID == 0x2C)
+                if (mDeviceInfo.FlashMID == FlashUtils.NAND_MFG_MICRON)
                 {
                     Download_UpdateLog(string.Format("* FlashDID:0x{0:X4}\n", mDeviceInfo.FlashDID));
                 }
@@ -114,15 +114,15 @@ namespace ImageTool
             if (Uburn_IsNand())
             {
                 // Check block protection bits of status register
-                byte protectionMask = 0x38;
+                byte protectionMask = FlashUtils.NAND_REG_PROTECTION_BP_MASK;
 
-                if (mDeviceInfo.FlashMID == 0xef || mDeviceInfo.FlashMID == 0x2c)
+                if (mDeviceInfo.FlashMID == FlashUtils.NAND_MFG_WINBOND || mDeviceInfo.FlashMID == FlashUtils.NAND_MFG_MICRON)
                 {
                     // winbond and micron
-                    protectionMask = 0x78;
+                    protectionMask = FlashUtils.NAND_REG_PROTECTION_BP_MASK_WINBOND_MICRON;
                 }
 
-                ret = mUBurn.NAND_ReadStatusRegister(0xF, 0xA0, out protection);
+                ret = mUBurn.NAND_ReadStatusRegister(FlashUtils.NAND_CMD_GET_FEATURES, FlashUtils.NAND_REG_PROTECTION, out protection);
                 if (ret == UErrno.OK)
                 {
                     if ((protection & protectionMask) != 0)
@@ -135,11 +135,10 @@ namespace ImageTool
             {
                 // Check block protection bits of status register
                 byte[] status = new byte[2];
-                byte protectionMask = 0x3C;
-                byte srIndex = 0x05;
+                byte protectionMask = FlashUtils.NOR_STATUS_REGISTER1_BP_MASK;
                 byte length = 1;
 
-                ret = mUBurn.NOR_ReadStatusRegister(ref status, srIndex, length);
+                ret = mUBurn.NOR_ReadStatusRegister(ref status, FlashUtils.NOR_CMD_READ_STATUS_REGISTER1, length);
                 if (ret == UErrno.OK)
                 {
                     protection = status[0];
@@ -211,12 +210,12 @@ namespace ImageTool
             int ret;
             if (Uburn_IsNand())
             {
-                ret = mUBurn.NAND_WriteStatusRegister(0x1F, 0xA0, protection);
+                ret = mUBurn.NAND_WriteStatusRegister(FlashUtils.NAND_CMD_SET_FEATURES, FlashUtils.NAND_REG_PROTECTION, protection);
             }
             else
             {
                 byte[] status = new byte[1] { protection };
-                ret = mUBurn.NOR_WriteStatusRegister(0x01, 1, status);
+                ret = mUBurn.NOR_WriteStatusRegister(FlashUtils.NOR_CMD_WRITE_STATUS_REGISTER1, 1, status);
             }
 
             return ret;
@@ -399,7 +398,7 @@ namespace ImageTool
             }
 
             Download_UpdateLog("ERROR: Fail to program eFuse\n");
-            return 291;
+            return UErrno.SYS_CHK;
         }
 
         private void UBurnWorker_DoWork(object sender, DoWorkEventArgs e)
@@ -411,7 +410,7 @@ namespace ImageTool
             bool needUnlock = false;
 
             // NextOp: 1.Reset; 2:Reboot; 3:Nothing;
-            byte NextOp = 1;
+            byte NextOp = UBurn.NEXTOP_HOLD_ON;
 
             uint Param = 0x00;
 
@@ -480,7 +479,7 @@ namespace ImageTool
                 }
                 else
                 {
-                    e.Result = 0;
+                    e.Result = UErrno.OK;
                 }
 
                 if (mUBurnWorker.CancellationPending)
@@ -491,7 +490,7 @@ namespace ImageTool
                 // NextOp: 1.Reset; 2:Reboot; 3:Nothing;
                 if (this.toolStripMenuItem_ResetAfterDownload.Checked)
                 {
-                    NextOp = 2;
+                    NextOp = UBurn.NEXTOP_RESET;
                 }
                 ret = mUBurn.NextOperation(NextOp, Param);
                 if (ret != UErrno.OK)
@@ -733,7 +732,7 @@ namespace ImageTool
             int errors = 0;
             bool isBurnEnabled = false;
 
-            if ((mRtSettings.ProgramConfig & 0x0CUL) == 0)
+            if ((mRtSettings.ProgramConfig & UBurn.CFG_FLASH_ERASE_STRATEGY_MASK) == UBurn.CFG_FLASH_ERASE_BEFORE_WRITE)
             {
                 isBurnEnabled = true;
             }
@@ -810,7 +809,7 @@ namespace ImageTool
 
         private int UBurn_Checksum(uint start, uint end, string filepath)
         {
-            int ret = 259;
+            int ret = UErrno.SYS_PARAM;
             uint checksum = 0, checksumFromDevice = 0;
             uint filelen = (uint)(new FileInfo(filepath).Length);
 

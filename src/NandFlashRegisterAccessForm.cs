@@ -6,7 +6,7 @@ namespace ImageTool
     public partial class NandFlashRegisterAccessForm : Form
     {
         /* Error code for an unsupported register or an invalid register value */
-        private const int ERROR_UNSUPPORTED_REGISTER = 259;
+        private const int ERROR_UNSUPPORTED_REGISTER = UErrno.SYS_PARAM;
 
         private DownloadInterface mDownloadInterface;
 
@@ -18,7 +18,7 @@ namespace ImageTool
 
         private int UsbNandRxStatus()
         {
-            byte cmd = 0x0F, addr = 0xC0;
+            byte cmd = FlashUtils.NAND_CMD_GET_FEATURES, addr = FlashUtils.NAND_REG_STATUS;
             int ret;
             UDeviceInfo devInfo = mDownloadInterface.Download_UsbGetDeviceInfo();
 
@@ -27,7 +27,7 @@ namespace ImageTool
             /* Specify flash command */
             if ((int)Invoke(new Func<int>(() => comboBox_NandRxStsRegCmd.SelectedIndex)) == 1) /* Read Internal ECC Status only for Macronix */
             {
-                if (devInfo.FlashMID == 0xC2) /* Macronix devices */
+                if (devInfo.FlashMID == FlashUtils.NAND_MFG_MACRONIX) /* Macronix devices */
                 {
                     cmd = 0x7C;
                     addr = 0x00;
@@ -39,20 +39,20 @@ namespace ImageTool
             }
             else /* Read command */
             {
-                cmd = 0x0F;
+                cmd = FlashUtils.NAND_CMD_GET_FEATURES;
                 switch ((int)Invoke(new Func<int>(() => comboBox_NandRxStsRegAddr.SelectedIndex)))
                 {
                     case 0: /* protection register */
-                        addr = 0xA0;
+                        addr = FlashUtils.NAND_REG_PROTECTION;
                         break;
                     case 1: /* configuration register */
-                        addr = 0xB0;
+                        addr = FlashUtils.NAND_REG_FEATURE;
                         break;
                     case 2: /* status register */
-                        addr = 0xC0;
+                        addr = FlashUtils.NAND_REG_STATUS;
                         break;
                     case 3: /* extra configuration register by Dosilicon/GigaDevice/Micron vendor */
-                        if (devInfo.FlashMID == 0xE5 || devInfo.FlashMID == 0xC8 || devInfo.FlashMID == 0x2C)
+                        if (devInfo.FlashMID == FlashUtils.NAND_MFG_DOSILICON || devInfo.FlashMID == FlashUtils.NAND_MFG_GIGADEVICE || devInfo.FlashMID == FlashUtils.NAND_MFG_MICRON)
                         {
                             addr = 0xD0;
                         }
@@ -62,7 +62,7 @@ namespace ImageTool
                         }
                         break;
                     case 4: /* extra status register by GigaDevice vendor */
-                        if (devInfo.FlashMID == 0xC8)
+                        if (devInfo.FlashMID == FlashUtils.NAND_MFG_GIGADEVICE)
                         {
                             addr = 0xF0;
                         }
@@ -101,7 +101,7 @@ namespace ImageTool
 
         private int UsbNandTxStatus()
         {
-            byte cmd = 0x1F, addr = 0xFF;
+            byte cmd = FlashUtils.NAND_CMD_SET_FEATURES, addr = 0xFF;
             int ret;
             UDeviceInfo devInfo = mDownloadInterface.Download_UsbGetDeviceInfo();
 
@@ -111,13 +111,13 @@ namespace ImageTool
             switch ((int)Invoke(new Func<int>(() => comboBox_NandTxStsRegAddr.SelectedIndex)))
             {
                 case 0: /* protection register */
-                    addr = 0xA0;
+                    addr = FlashUtils.NAND_REG_PROTECTION;
                     break;
                 case 1: /* configuration register */
-                    addr = 0xB0;
+                    addr = FlashUtils.NAND_REG_FEATURE;
                     break;
                 case 2: /* extra configuration register by Dosilicon/GigaDevice/Micron vendor */
-                    if (devInfo.FlashMID == 0xE5 || devInfo.FlashMID == 0xC8 || devInfo.FlashMID == 0x2C)
+                    if (devInfo.FlashMID == FlashUtils.NAND_MFG_DOSILICON || devInfo.FlashMID == FlashUtils.NAND_MFG_GIGADEVICE || devInfo.FlashMID == FlashUtils.NAND_MFG_MICRON)
                     {
                         addr = 0xD0;
                     }

@@ -153,7 +153,7 @@ namespace ImageTool
             DtrRtsConfig = 0;
             ExpertMode = 0;
             ReservedPartitions = 4;
-            FlashProtectionProcess = 0;
+            FlashProtectionProcess = FlashProtectionProcessPrompt;
             HandshakeTimeoutInMillisecond = 200;
             Images = new RtImageInfoList();
         }

@@ -173,7 +173,7 @@ namespace ImageTool
                     // ESC + ACK/NAK
                     WriteByte(ESC);
 
-                    if ((ReadByte(ref ch) == 0) && (ch == ACK))
+                    if ((ReadByte(ref ch) == UErrno.OK) && (ch == ACK))
                     {
                         break;
                     }
@@ -221,7 +221,7 @@ namespace ImageTool
                 {
                     status = UErrno.SYS_HW; // rx exception
                 }
-                if (status == 0)
+                if (status == UErrno.OK)
                 {
                     break;
                 }

@@ -48,8 +48,6 @@ namespace ImageTool
 
         const byte ERR      = 0x80;
 
-        const uint FLASH_BASE_ADDR = 0x0800_0000;
-
         const int FrameSize = 1024;
         const int FrameOffset_Addr = 3;
         const int FrameOffset_Data = 7;
@@ -443,7 +441,7 @@ namespace ImageTool
         int PutOffset(uint addr, bool largeCapacity, int index)
         {
             int count = largeCapacity ? 4 : 3;
-            PutUInt(addr - FLASH_BASE_ADDR, index, count);
+            PutUInt(addr - UBurn.FLASH_BASE_ADDR, index, count);
             return count;
         }
 
