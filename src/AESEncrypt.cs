@@ -21,10 +21,10 @@ namespace ImageTool
 
         unsafe private void PUTU32(byte* ct, uint st)
         {
-            *((byte*)ct) = ((byte)((st) >> 24));
-            *((byte*)ct + 1) = ((byte)((st) >> 16));
-            *((byte*)ct + 2) = ((byte)((st) >> 8));
-            *((byte*)ct + 3) = ((byte)(st));
+            *(ct) = ((byte)((st) >> 24));
+            *(ct + 1) = ((byte)((st) >> 16));
+            *(ct + 2) = ((byte)((st) >> 8));
+            *(ct + 3) = ((byte)(st));
         }
 
         public void memset(byte[] buf, byte val, int size)
@@ -38,9 +38,7 @@ namespace ImageTool
 
         private String AES_options()
         {
-            string str = "aes(partial)";
-
-            return str;
+            return "aes(partial)";
         }
 
         unsafe public int AES_set_encrypt_key(byte* userKey, int bits, AES_KEY* key)
@@ -53,9 +51,9 @@ namespace ImageTool
             return private_AES_set_decrypt_key(userKey, bits, key);
         }
 
-        unsafe public void AES_ctr128_encrypt(byte* str_in, byte* str_out, uint length, AES_KEY* key, byte* ivec, byte* ecount_buf, uint* num)
+        unsafe public void AES_ctr128_encrypt(byte* input, byte* output, uint length, AES_KEY* key, byte* ivec, byte* ecount_buf, uint* num)
         {
-            Modes.CRYPTO_ctr128_encrypt(str_in, str_out, length, key, ivec, ecount_buf, num, new Modes.block128_f(AES_encrypt));
+            Modes.CRYPTO_ctr128_encrypt(input, output, length, key, ivec, ecount_buf, num, new Modes.block128_f(AES_encrypt));
         }
 
         unsafe private void AES_ecb_encrypt(byte* cin, byte* cout, AES_KEY* key, int enc)

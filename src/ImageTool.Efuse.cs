@@ -128,8 +128,7 @@ namespace ImageTool
 
             if (!bWordProgram)
             {
-                string warning = string.Format("eFuse should be programmed in WORD, click OK to program while click cancel to abort.");
-                if (RtkUtils.ConfirmDialog.Show(this, warning, "WARNING") == DialogResult.OK)
+                if (RtkUtils.ConfirmDialog.Show(this, "eFuse should be programmed in WORD, click OK to program while click cancel to abort.", "WARNING") == DialogResult.OK)
                 {
                     bWordProgram = true;
                 }
@@ -213,13 +212,13 @@ namespace ImageTool
                 mEfuseBuf[i] = 0xff;
             }
 
-            FileInfo FileInfo = new FileInfo(filename);
-            if (FileInfo.Extension.CompareTo(".map") == 0)
+            FileInfo fileInfo = new FileInfo(filename);
+            if (fileInfo.Extension.CompareTo(".map") == 0)
             {
                 using (FileStream f = System.IO.File.OpenRead(filename))
                 {
                     byte b;
-                    byte b1 = 0;
+                    byte highNibble = 0;
                     uint efuse_idx = 0;
                     while (f.Position != f.Length)
                     {
@@ -228,21 +227,20 @@ namespace ImageTool
                         if (isNumber(b))
                             b -= (byte)'0';
                         else if (isAlphabetUpper(b))
-                            b = (byte)(b - (byte)'A' + 10);
+                            b = (byte)(b - 'A' + 10);
                         else if (isAlphabetLower(b))
-                            b = (byte)(b - (byte)'a' + 10);
+                            b = (byte)(b - 'a' + 10);
                         else //undefined content
                             continue;
 
                         if (efuse_idx % 2 == 0)
                         {
-                            b1 = b;
+                            highNibble = b;
                             efuse_idx++;
                         }
                         else
                         {
-                            uint index = efuse_idx / 2;
-                            mEfuseBuf[index] = (byte)((b1 << 4) + b);
+                            mEfuseBuf[efuse_idx / 2] = (byte)((highNibble << 4) + b);
                             efuse_idx++;
                         }
 
@@ -254,7 +252,7 @@ namespace ImageTool
                 }
 
             }
-            else if (FileInfo.Extension.CompareTo(".bin") == 0)
+            else if (fileInfo.Extension.CompareTo(".bin") == 0)
             {
                 FileStream f = System.IO.File.OpenRead(filename);
                 uint efuse_idx = 0;

@@ -22,9 +22,9 @@ namespace ImageTool
 					textBox2_Image4.SelectionStart = textBox2_Image4.Text.Length;
 					openFileDialog1.InitialDirectory = Path.GetDirectoryName(openFileDialog1.FileName);
 				}
-				catch (Exception e2)
+				catch (Exception ex)
 				{
-					HandleAlarm(AlarmLevel.Error, "Fail to read file from disk: \n" + e2.Message);
+					HandleAlarm(AlarmLevel.Error, "Fail to read file from disk: \n" + ex.Message);
 				}
 			}
 		}
@@ -40,9 +40,9 @@ namespace ImageTool
 					textBox2_Image5.SelectionStart = textBox2_Image5.Text.Length;
 					openFileDialog1.InitialDirectory = Path.GetDirectoryName(openFileDialog1.FileName);
 				}
-				catch (Exception e2)
+				catch (Exception ex)
 				{
-					HandleAlarm(AlarmLevel.Error, "Fail to read file from disk: \n" + e2.Message);
+					HandleAlarm(AlarmLevel.Error, "Fail to read file from disk: \n" + ex.Message);
 				}
 			}
 		}
@@ -180,14 +180,13 @@ namespace ImageTool
 			return true;
 		}
 
-		private unsafe bool encrypt_image(string image_path, string image_addr, int index, AESEncrypt.AES_KEY aes_key)
+		private unsafe bool encrypt_image(string filePath, string image_addr, int index, AESEncrypt.AES_KEY aes_key)
 		{
 			FileStream fileStream;
 			BinaryWriter binaryWriter;
 			bool appendChecksum = false;
 			int readCount = 0;
 			uint ctrNum = 0u;
-			string filePath = image_path;
 			int i;
 			int j;
 			byte[] inBuf = new byte[1024];
@@ -242,7 +241,7 @@ namespace ImageTool
 				}
 				catch (UnauthorizedAccessException)
 				{
-					HandleAlarm(AlarmLevel.Error, "Fail to open file {0}: It should be writable and readable.\n", new object[1] { filePath });
+					HandleAlarm(AlarmLevel.Error, "Fail to open file {0}: It should be writable and readable.\n", filePath);
 					return false;
 				}
 				appendChecksum = true;
@@ -339,8 +338,8 @@ namespace ImageTool
 				if (imageSize != 0)
 				{
 					brush = new SolidBrush(Color.LightSkyBlue);
-					fillX = (int)((long)barWidth * (long)imageAddr / (long)(flashSize * 1024u * 1024u)) + 1;
-					fillWidth = (int)((long)barWidth * imageSize / (long)(flashSize * 1024u * 1024u));
+					fillX = (int)((long)barWidth * imageAddr / (flashSize * 1024u * 1024u)) + 1;
+					fillWidth = (int)((long)barWidth * imageSize / (flashSize * 1024u * 1024u));
 					if (fillWidth < 1)
 					{
 						fillWidth = 1;
@@ -364,8 +363,8 @@ namespace ImageTool
 				if (imageSize != 0)
 				{
 					brush = new SolidBrush(Color.LightPink);
-					fillX = (int)((long)barWidth * (long)imageAddr / (long)(flashSize * 1024u * 1024u)) + 1;
-					fillWidth = (int)((long)barWidth * imageSize / (long)(flashSize * 1024u * 1024u));
+					fillX = (int)((long)barWidth * imageAddr / (flashSize * 1024u * 1024u)) + 1;
+					fillWidth = (int)((long)barWidth * imageSize / (flashSize * 1024u * 1024u));
 					if (fillWidth < 1)
 					{
 						fillWidth = 1;
@@ -409,8 +408,8 @@ namespace ImageTool
 				if (imageSize != 0)
 				{
 					brush = new SolidBrush(Color.LightGreen);
-					fillX = (int)((long)barWidth * (long)imageAddr / (long)(flashSize * 1024u * 1024u));
-					fillWidth = (int)((long)barWidth * imageSize / (long)(flashSize * 1024u * 1024u));
+					fillX = (int)((long)barWidth * imageAddr / (flashSize * 1024u * 1024u));
+					fillWidth = (int)((long)barWidth * imageSize / (flashSize * 1024u * 1024u));
 					if (fillWidth < 1)
 					{
 						fillWidth = 1;
@@ -454,8 +453,8 @@ namespace ImageTool
 				if (imageSize != 0)
 				{
 					brush = new SolidBrush(Color.Orange);
-					fillX = (int)((long)barWidth * (long)imageAddr / (long)(flashSize * 1024u * 1024u));
-					fillWidth = (int)((long)barWidth * imageSize / (long)(flashSize * 1024u * 1024u));
+					fillX = (int)((long)barWidth * imageAddr / (flashSize * 1024u * 1024u));
+					fillWidth = (int)((long)barWidth * imageSize / (flashSize * 1024u * 1024u));
 					if (fillWidth < 1)
 					{
 						fillWidth = 1;
@@ -495,8 +494,8 @@ namespace ImageTool
 				if (imageSize != 0)
 				{
 					brush = new SolidBrush(Color.Gray);
-					fillX = (int)((long)barWidth * (long)imageAddr / (long)(flashSize * 1024u * 1024u));
-					fillWidth = (int)((long)barWidth * imageSize / (long)(flashSize * 1024u * 1024u));
+					fillX = (int)((long)barWidth * imageAddr / (flashSize * 1024u * 1024u));
+					fillWidth = (int)((long)barWidth * imageSize / (flashSize * 1024u * 1024u));
 					if (fillWidth < 1)
 					{
 						fillWidth = 1;
@@ -540,8 +539,8 @@ namespace ImageTool
 				if (imageSize != 0)
 				{
 					brush = new SolidBrush(Color.BurlyWood);
-					fillX = (int)((long)barWidth * (long)imageAddr / (long)(flashSize * 1024u * 1024u));
-					fillWidth = (int)((long)barWidth * imageSize / (long)(flashSize * 1024u * 1024u));
+					fillX = (int)((long)barWidth * imageAddr / (flashSize * 1024u * 1024u));
+					fillWidth = (int)((long)barWidth * imageSize / (flashSize * 1024u * 1024u));
 					if (fillWidth < 1)
 					{
 						fillWidth = 1;
@@ -653,7 +652,7 @@ namespace ImageTool
 			}
 			else
 			{
-				value = 134742016u;
+				value = 0x08080000u;
 			}
 			systemData[0] = (byte)(value & 0xFF);
 			systemData[1] = (byte)((value >> 8) & 0xFF);
@@ -664,9 +663,9 @@ namespace ImageTool
 			if (checkBox3_ForceOption.Checked)
 			{
 				option = 0;
-				option = (byte)(option | (uint)comboBox_TriggerPin.SelectedIndex);
-				option = (byte)(option | (uint)(comboBox_TriggerPort.SelectedIndex << 5));
-				option = (byte)(option | (uint)(comboBox_TriggerLevel.SelectedIndex << 7));
+				option = (byte)(option | comboBox_TriggerPin.SelectedIndex);
+				option = (byte)(option | (comboBox_TriggerPort.SelectedIndex << 5));
+				option = (byte)(option | (comboBox_TriggerLevel.SelectedIndex << 7));
 				systemData[8] = option;
 			}
 			else

@@ -13,7 +13,7 @@ namespace ImageTool
       
         private int generate_OTA_All_header()
         {
-            uint header_version = Convert.ToUInt32(textBox_version.Text.ToString(), 16);
+            uint header_version = Convert.ToUInt32(textBox_version.Text, 16);
             int Image_num = (checkBox3_Image3.Checked ? 1 : 0) + (checkBox3_Image4.Checked ? 1 : 0) + (checkBox3_Image6.Checked ? 1 : 0);
             uint TmpLen = 0;
             uint TmpOffset = 0;
@@ -149,9 +149,9 @@ namespace ImageTool
             return str != string.Empty && check_key_valid(str);
         }
          
-        private void show_msg(string str1, string str2)
+        private void show_msg(string text, string caption)
         {
-            RtkUtils.AlarmDialog.Show(this, str1, str2);
+            RtkUtils.AlarmDialog.Show(this, text, caption);
         }
 
         private void button4_GenKeypair_Click(object sender, EventArgs e)
@@ -454,7 +454,7 @@ namespace ImageTool
                             left -= readCnt;
                         }
 
-                        readCnt = (int)(Image2TotalLen - Convert.ToUInt32(textBox_SecurityImageAddr.Text, 16)) - (int)(len);
+                        readCnt = (int)(Image2TotalLen - Convert.ToUInt32(textBox_SecurityImageAddr.Text, 16)) - len;
                         while (readCnt-- > 0)
                         {
                             binOut.Write((byte)0xFF);

@@ -858,7 +858,7 @@ namespace ImageTool
                     uint temp4ByteValue = 0;
                     byte temp1ByteValue = 0;
                     uint leftover = filelen % 4;
-                    uint totalSets = (uint)((filelen - leftover) / 4);
+                    uint totalSets = (filelen - leftover) / 4;
                     int i = 0;
 
                     while (totalSets-- != 0)

@@ -101,8 +101,7 @@ namespace ImageTool
                 if (mXModem.endTrans() < 0)
                 {
                     /* When Ameba-Z enter floader usb mode, it will not return X while get 'x' cmd */
-                    bool isAmebaz = IsChipAmebaZ();
-                    if (is_flashloader == true && isAmebaz)
+                    if (is_flashloader == true && IsChipAmebaZ())
                         ret = DOWNLOAD_OK;
                     else
                         ret = DOWNLOAD_FAIL;
@@ -175,7 +174,6 @@ namespace ImageTool
         {
             uint StartAddr;
             uint EndAddr;
-            uint erase_size;
             bool erase_success = false;
             byte erase_cnt = 0;
 
@@ -194,7 +192,7 @@ namespace ImageTool
                     else
                     {
                         /* 4K aligned erase */
-                        EndAddr = (uint)((((int)StartAddr + (new System.IO.FileInfo((string)dgr.Cells[2].FormattedValue).Length) - 1) >> 12) + 1) << 12;
+                        EndAddr = (uint)(((StartAddr + (new System.IO.FileInfo((string)dgr.Cells[2].FormattedValue).Length) - 1) >> 12) + 1) << 12;
                     }
 
                     if (IsFlashAddr(StartAddr))
@@ -739,7 +737,7 @@ namespace ImageTool
                     }
 
                     long imageSize = new System.IO.FileInfo(imageFile).Length;
-                    if ((ulong)imageSize > endAddr - startAddr)
+                    if (imageSize > endAddr - startAddr)
                     {
                         HandleAlarm(RtkUtils.AlarmLevel.Error, "Image file {0} is too large for image {1}, please adjust the memory layout!",
                             imageFile, dgr.Index + 1);
@@ -1069,7 +1067,7 @@ namespace ImageTool
                 do
                 {
                     data = (byte)serialPort1.ReadByte();
-                } while ((byte)data != XMODEM_NAK);
+                } while (data != XMODEM_NAK);
             }
             catch (Exception)
             {

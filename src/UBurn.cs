@@ -318,7 +318,7 @@ namespace ImageTool
                         int eCode = mSerialPort.ReadByte();
                         if (eCode >= 0)
                         {
-                            status = (byte)(eCode & 0xff);
+                            status = eCode & 0xff;
                             Console.WriteLine("READ response error: {0}", status);
                         }
                     }
@@ -857,7 +857,7 @@ namespace ImageTool
             
             for (i = 0; i < size; i++)
             {
-                cmdBuffer[9 + i] = (byte)buf[address + i];
+                cmdBuffer[9 + i] = buf[address + i];
             }
 
             try
@@ -1573,7 +1573,7 @@ namespace ImageTool
                     WriteBuffer(mTxBuffer, 5);
 
                     // Wait response
-                    status = ReadByte(ref check, (uint)(Timeout_NandEraseBlock * mDeviceInfo.FlashPagesPerBlock));
+                    status = ReadByte(ref check, Timeout_NandEraseBlock * mDeviceInfo.FlashPagesPerBlock);
                     if (status == UErrno.OK)
                     {
                         if (check == DM_CHKBLK)
