@@ -64,9 +64,9 @@ namespace ImageTool
             // check flash type
             if (mDeviceInfo.BootMediaType != mDeviceProfile.Flash)
             {
-                string s1 = string.Format("Flash type mis-match:\n* Device: {0}\n* Device Profile: {1}\n", mDeviceInfo.BootMediaType.ToString(), mDeviceProfile.Flash.ToString());
-                HandleAlarm(AlarmLevel.Error, "{0}Please select a proper device profile for the attached device.", s1);
-                Download_UpdateLog("ERROR: " + s1);
+                string mismatchText = string.Format("Flash type mis-match:\n* Device: {0}\n* Device Profile: {1}\n", mDeviceInfo.BootMediaType.ToString(), mDeviceProfile.Flash.ToString());
+                HandleAlarm(AlarmLevel.Error, "{0}Please select a proper device profile for the attached device.", mismatchText);
+                Download_UpdateLog("ERROR: " + mismatchText);
                 return UErrno.SYS_PARAM;
             }
 
@@ -729,12 +729,12 @@ namespace ImageTool
         private int UBurn_DownloadImage()
         {
             int ret = 0;
-            int errors = 0;
-            bool isBurnEnabled = false;
+            int imageCount = 0;
+            bool eraseBeforeWrite = false;
 
             if ((mRtSettings.ProgramConfig & UBurn.CFG_FLASH_ERASE_STRATEGY_MASK) == UBurn.CFG_FLASH_ERASE_BEFORE_WRITE)
             {
-                isBurnEnabled = true;
+                eraseBeforeWrite = true;
             }
 
             mUBurn.Reset();
@@ -744,7 +744,7 @@ namespace ImageTool
                 return UErrno.SYS_CANCEL;
             }
 
-            if (isBurnEnabled)
+            if (eraseBeforeWrite)
             {
                 ret = UBurn_EraseFlash();
                 if (ret != UErrno.OK && ret != UErrno.SYS_CANCEL)
@@ -774,7 +774,7 @@ namespace ImageTool
                     string path = (String)row.Cells[2].FormattedValue;
                     string name = (String)row.Cells[1].FormattedValue;
 
-                    ++errors;
+                    ++imageCount;
                     ret = UBurn_TxImageData(name, path, startAddr, endAddr);
                     if (ret != UErrno.OK)
                     {
@@ -795,11 +795,11 @@ namespace ImageTool
                 }
             }
 
-            if (errors == 0)
+            if (imageCount == 0)
             {
                 Download_UpdateLog("No images selected!\n");
             }
-            else if (ret == UErrno.OK && errors > 0)
+            else if (ret == UErrno.OK && imageCount > 0)
             {
                 Download_UpdateLog("All images download done.\n");
             }
@@ -890,7 +890,7 @@ namespace ImageTool
         {
             uint startAddr = 0;
             uint endAddr = 0;
-            uint blockCount = 0;
+            uint eraseSize = 0;
             int ret = 0;
 
             foreach (DataGridViewRow row in dataGridView1.Rows)
@@ -909,9 +909,9 @@ namespace ImageTool
 
                         Download_UpdateLog(string.Format("NAND erase 0x{0:X8} - 0x{1:X8}, {2}KB.\n", startAddr, endAddr, (endAddr - startAddr) >> 10));
 
-                        blockCount = (endAddr - startAddr) / mDeviceInfo.FlashPageSize;
+                        eraseSize = (endAddr - startAddr) / mDeviceInfo.FlashPageSize;
 
-                        ret = mUBurn.NAND_EraseFlash(startAddr, blockCount, false);
+                        ret = mUBurn.NAND_EraseFlash(startAddr, eraseSize, false);
                         if (ret != UErrno.OK)
                         {
                             break;
@@ -932,11 +932,11 @@ namespace ImageTool
 
                             Download_UpdateLog(string.Format("NOR erase 0x{0:X8} - 0x{1:X8}, {2}KB.\n", startAddr, endAddr, (endAddr - startAddr) >> 10));
 
-                            blockCount = (endAddr - startAddr) >> 12;
+                            eraseSize = (endAddr - startAddr) >> 12;
 
                             for (int i = 0; i < 3; i++)
                             {
-                                ret = mUBurn.NOR_EraseFlash(startAddr, blockCount);
+                                ret = mUBurn.NOR_EraseFlash(startAddr, eraseSize);
                                 if (ret == UErrno.OK)
                                 {
                                     break;

@@ -313,18 +313,18 @@ namespace ImageTool
         private void backgroundWorker_Erase_Read_DoWork(object sender, DoWorkEventArgs e)
         {
             int ret = 0;
-            bool AutoUnlockNand = false;
+            bool needUnlock = false;
             byte lockState = 0;
             bool IsErasing = (bool)e.Argument;
 
             uint StartAddr = Convert.ToUInt32(textBox_FlashStartAddr.Text, 16);
             uint EndAddr = Convert.ToUInt32(textBox_FlashEndAddr.Text, 16);
             uint InputSize = EndAddr - StartAddr;
-            uint norSizeInKB = Convert.ToUInt32(textBox_FlashSizeInKB.Text);
-            uint normSizeInB = norSizeInKB * 1024;
-            string NorSaveFilename = string.Format("0x{0:X8}", StartAddr) + ".bin";
+            uint sizeInKB = Convert.ToUInt32(textBox_FlashSizeInKB.Text);
+            uint sizeInBytes = sizeInKB * 1024;
+            string saveFilename = string.Format("0x{0:X8}", StartAddr) + ".bin";
 
-            mFlashAccessOver16MB = CheckFlashAddressOver16MB(StartAddr + normSizeInB);
+            mFlashAccessOver16MB = CheckFlashAddressOver16MB(StartAddr + sizeInBytes);
 
             Invoke(new Action(() => SetButtonStatus(false, false)));
 
@@ -346,15 +346,15 @@ namespace ImageTool
                         if (IsErasing)
                         {
                             /* CheckUnlockNand */
-                            ret = UBurn_CheckAndProcessFlashLock(true, out AutoUnlockNand, out lockState);
+                            ret = UBurn_CheckAndProcessFlashLock(true, out needUnlock, out lockState);
                             if (ret != UErrno.OK)
                                 return;
 
                             if (Uburn_IsNand())
                             {
-                                uint norSizeInPage = mUBurn.NAND_GetSizeInPage(InputSize);
+                                uint sizeInPages = mUBurn.NAND_GetSizeInPage(InputSize);
 
-                                ret = mUBurn.NAND_EraseFlash(StartAddr, norSizeInPage, false);
+                                ret = mUBurn.NAND_EraseFlash(StartAddr, sizeInPages, false);
                                 if (ret == UErrno.OK)
                                 {
                                     Download_UpdateLog("NAND flash erase done.\n");
@@ -366,9 +366,9 @@ namespace ImageTool
                             }
                             else
                             {
-                                ulong value = norSizeInKB / 4;
+                                ulong value = sizeInKB / 4;
                                 int mod;
-                                if (norSizeInKB % 4 == 0)
+                                if (sizeInKB % 4 == 0)
                                     mod = 0;
                                 else
                                     mod = 1;
@@ -385,7 +385,7 @@ namespace ImageTool
                                 }
                             }
                             /* Restore the flash lock */
-                            if (AutoUnlockNand)
+                            if (needUnlock)
                             {
                                 Download_UpdateLog("Restore the flash block protection...\n");
 
@@ -398,9 +398,9 @@ namespace ImageTool
                         {
                             if (Uburn_IsNand())
                             {
-                                uint norSizeInPage = mUBurn.NAND_GetSizeInPage(normSizeInB);
+                                uint sizeInPages = mUBurn.NAND_GetSizeInPage(sizeInBytes);
 
-                                ret = mUBurn.NAND_ReadFlash(StartAddr, EndAddr, norSizeInPage, NorSaveFilename);
+                                ret = mUBurn.NAND_ReadFlash(StartAddr, EndAddr, sizeInPages, saveFilename);
                                 if (ret == UErrno.OK)
                                 {
                                     Download_UpdateLog("NAND flash read done.\n");
@@ -412,7 +412,7 @@ namespace ImageTool
                             }
                             else
                             {
-                                ret = mUBurn.NOR_ReadFlash(StartAddr, norSizeInKB, NorSaveFilename);
+                                ret = mUBurn.NOR_ReadFlash(StartAddr, sizeInKB, saveFilename);
                                 if (ret == UErrno.OK)
                                 {
                                     Download_UpdateLog("NOR flash read done.\n");
@@ -433,14 +433,14 @@ namespace ImageTool
 
                         if (IsErasing)
                         {
-                            ulong value = norSizeInKB / 4;
+                            ulong value = sizeInKB / 4;
                             int mod;
-                            if (norSizeInKB % 4 == 0)
+                            if (sizeInKB % 4 == 0)
                                 mod = 0;
                             else
                                 mod = 1;
                             uint sizeIn4KB = (uint)((long)value + mod);
-                            ret = XModem_CheckAndProcessFlashLock(true, out AutoUnlockNand, out lockState);
+                            ret = XModem_CheckAndProcessFlashLock(true, out needUnlock, out lockState);
                             if (ret < 0)
                                 return;
 
@@ -453,7 +453,7 @@ namespace ImageTool
                                 Download_UpdateLog("ERROR: Flash erase fail!\n");
                             }
                             /* Restore the flash lock */
-                            if (AutoUnlockNand)
+                            if (needUnlock)
                             {
                                 Download_UpdateLog("Restore the flash block protection...\n");
 
@@ -464,7 +464,7 @@ namespace ImageTool
                         }
                         else
                         {
-                            if (mXModem.ReadFlash(StartAddr, norSizeInKB, NorSaveFilename, mDeviceProfile.LargeCapacityFlashSupport) == true)
+                            if (mXModem.ReadFlash(StartAddr, sizeInKB, saveFilename, mDeviceProfile.LargeCapacityFlashSupport) == true)
                             {
                                 Download_UpdateLog("Flash read done.\n");
                             }

@@ -413,7 +413,7 @@ namespace ImageTool
         {
             int status = UErrno.SYS_HW;
             int i;
-            byte ch = 0;
+            byte checksum = 0;
             byte response = 0;
 
             mTxBuffer[0] = STX;
@@ -421,11 +421,11 @@ namespace ImageTool
             mTxBuffer[2] = (byte)~mStxPacketNo;
             if (IsBootFromNAND() && !isRAM)
             {
-                uint blockAlignedPageAddress = NAND_GetPageAddress(address);
-                mTxBuffer[3] = (byte)(blockAlignedPageAddress >> 0 & 0xff);
-                mTxBuffer[4] = (byte)(blockAlignedPageAddress >> 8 & 0xff);
-                mTxBuffer[5] = (byte)(blockAlignedPageAddress >> 16 & 0xff);
-                mTxBuffer[6] = (byte)(blockAlignedPageAddress >> 24 & 0xff);
+                uint pageAddress = NAND_GetPageAddress(address);
+                mTxBuffer[3] = (byte)(pageAddress >> 0 & 0xff);
+                mTxBuffer[4] = (byte)(pageAddress >> 8 & 0xff);
+                mTxBuffer[5] = (byte)(pageAddress >> 16 & 0xff);
+                mTxBuffer[6] = (byte)(pageAddress >> 24 & 0xff);
             }
             else
             {
@@ -441,9 +441,9 @@ namespace ImageTool
             int index;
             for (index = StxOffset_Addr; index < StxOffset_Data + pageSize; index++)
             {
-                ch += mTxBuffer[index];
+                checksum += mTxBuffer[index];
             }
-            mTxBuffer[StxOffset_Data + pageSize] = ch;
+            mTxBuffer[StxOffset_Data + pageSize] = checksum;
 
             try
             {
@@ -1368,35 +1368,35 @@ namespace ImageTool
             return (size / mDeviceInfo.FlashPageSize) + (uint)(size % mDeviceInfo.FlashPageSize == 0 ? 0 : 1);
         }
         
-        public int NAND_EraseFlash(uint address, uint size, bool force)
+        public int NAND_EraseFlash(uint address, uint sizeInPages, bool force)
         {
             int status = UErrno.OK;
             int i;
 
             // Align to erase block face
-            int s = UErrno.SYS_HW;
+            int eraseStatus = UErrno.SYS_HW;
             uint startAddr = NAND_GetBlockAlignedPageAddress(address);
             uint pagesPerBlock = mDeviceInfo.FlashBlockSize / mDeviceInfo.FlashPageSize;
-            uint blocksInWholeImage = (size / pagesPerBlock) + (uint)(size % pagesPerBlock == 0 ? 0 : 1);
+            uint blocksInWholeImage = (sizeInPages / pagesPerBlock) + (uint)(sizeInPages % pagesPerBlock == 0 ? 0 : 1);
 
-            Console.WriteLine("NAND_EraseFlashBlock addr=0x{0:X8} size={1} blocks={2}", address, size, blocksInWholeImage);
+            Console.WriteLine("NAND_EraseFlashBlock addr=0x{0:X8} size={1} blocks={2}", address, sizeInPages, blocksInWholeImage);
 
             // for each blocks:
             for (i = 0; i < blocksInWholeImage; startAddr += pagesPerBlock, i++)
             {
-                s = NAND_EraseFlashBlock(startAddr, force);
-                if (s == UErrno.OK || s == UErrno.DEV_NAND_BAD_BLOCK)
+                eraseStatus = NAND_EraseFlashBlock(startAddr, force);
+                if (eraseStatus == UErrno.OK || eraseStatus == UErrno.DEV_NAND_BAD_BLOCK)
                 {
                     continue;
                 }
-                if (s == UErrno.DEV_NAND_WORN_BLOCK)
+                if (eraseStatus == UErrno.DEV_NAND_WORN_BLOCK)
                 {
                     continue;
                 }
                 else
                 {
-                    Console.WriteLine("NAND_EraseFlashBlock addr=0x{0:X8} error={1}", address, s);
-                    status = s;
+                    Console.WriteLine("NAND_EraseFlashBlock addr=0x{0:X8} error={1}", address, eraseStatus);
+                    status = eraseStatus;
                     break;
                 }
             }
@@ -1802,27 +1802,27 @@ namespace ImageTool
             return status;
         }
 
-        public int NAND_ReadFlash(uint start, uint end, uint size, string file)
+        public int NAND_ReadFlash(uint start, uint end, uint sizeInPages, string file)
         {
             int status = UErrno.SYS_HW;
 
-            // Convert absolute flash address to 'this severe device expected address' (SDA)
-            uint startSDA = NAND_GetPageAddress(start);
-            uint endSDA = NAND_GetPageAddress(end);
-            uint currentSDA = 0;
+            // Convert absolute flash addresses to page addresses
+            uint startPage = NAND_GetPageAddress(start);
+            uint endPage = NAND_GetPageAddress(end);
+            uint currentPage = 0;
             uint goodPageCount = 0;
 
             using (BinaryWriter writer = new BinaryWriter(File.Open(file, FileMode.Create)))
             {
                 try
                 {
-                    for (currentSDA = startSDA; currentSDA < endSDA; currentSDA += 1)
+                    for (currentPage = startPage; currentPage < endPage; currentPage += 1)
                     {
-                        status = NAND_ReadFlashPage(ref mRxBuffer, currentSDA);
+                        status = NAND_ReadFlashPage(ref mRxBuffer, currentPage);
                         if (status == UErrno.OK)
                         {
                             writer.Write(mRxBuffer, 0, (int)mDeviceInfo.FlashPageSize);
-                            if ((++goodPageCount) < size)
+                            if ((++goodPageCount) < sizeInPages)
                             {
                                 continue;
                             }
@@ -1836,22 +1836,22 @@ namespace ImageTool
                         {
                             if (status == UErrno.DEV_NAND_BAD_BLOCK)
                             {
-                                Console.WriteLine("Read NAND flash page {0:X6} warning: bad block", currentSDA);
+                                Console.WriteLine("Read NAND flash page {0:X6} warning: bad block", currentPage);
                                 status = UErrno.OK;
                                 continue;
                             }
                             else
                             {
-                                Console.WriteLine("Read NAND flash page {0:X6} error: {1}", currentSDA, status);
+                                Console.WriteLine("Read NAND flash page {0:X6} error: {1}", currentPage, status);
                                 break;
                             }
                         }
                     }
 
                     // Not enough good pages
-                    if (goodPageCount < size)
+                    if (goodPageCount < sizeInPages)
                     {
-                        Console.WriteLine("Read NAND flash page {0:X6}-{1:X6} for {2} pages fail: no enough good blocks", startSDA, endSDA, size);
+                        Console.WriteLine("Read NAND flash page {0:X6}-{1:X6} for {2} pages fail: no enough good blocks", startPage, endPage, sizeInPages);
                         status = UErrno.DEV_NAND_BAD_BLOCK;
                     }
 
@@ -1859,7 +1859,7 @@ namespace ImageTool
                 catch (Exception e)
                 {
                     status = UErrno.SYS_HW;
-                    Console.WriteLine("Read NAND flash page {0:X6} exception: {1}", currentSDA, e.Message);
+                    Console.WriteLine("Read NAND flash page {0:X6} exception: {1}", currentPage, e.Message);
                 }
                 finally
                 {
