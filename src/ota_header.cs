@@ -7,7 +7,7 @@ namespace ImageTool
     /// </summary>
     public class ota_header
     {
-        private byte[] lable;
+        private byte[] label;
         private uint header_len;  //16Byte partition table + 8Byte OTA header
         private uint check_sum; //file checksum
         private uint image_len;
@@ -16,7 +16,7 @@ namespace ImageTool
 
         public ota_header(byte[] label, uint ilen, uint addr, uint sum)
         {
-            lable = label;
+            this.label = label;
             image_len = ilen;
             flash_addr = addr;
             check_sum = sum;
@@ -53,10 +53,10 @@ namespace ImageTool
         /// <param name="bw"></param>
         public void store_to_file(BinaryWriter bw)
         {
-            int left = 4 - lable.Length;
+            int left = 4 - label.Length;
 
             //Write label
-            bw.Write(lable);
+            bw.Write(label);
             //Align 4Byte
             for (; left > 0; left--)
             {

@@ -100,31 +100,31 @@ def write_at(f, off, data):
 
 
 class Board:
-    def __init__(self, a):
-        self.usb = 'ttyACM' in a.link
-        self.nand = a.nand
-        self.page = 2048 if a.nand else 1024
-        self.off_len = 4 if (self.usb or a.addr4) else 3
-        self.flash = open_image(a.flash, a.flash_size or (0x8000000 if a.nand else 0x1000000))
+    def __init__(self, args):
+        self.usb = 'ttyACM' in args.link
+        self.nand = args.nand
+        self.page_size = 2048 if args.nand else 1024
+        self.off_len = 4 if (self.usb or args.addr4) else 3
+        self.flash = open_image(args.flash, args.flash_size or (0x8000000 if args.nand else 0x1000000))
         self.flash_size = size_of(self.flash)
-        self.efuse = {OTP_RMAP: open_image(a.efuse_logical, 1024), OTP_RRAW: open_image(a.efuse_physical, 512)}
-        self.bad_path = a.flash + '.bad' if a.flash and a.nand else None
+        self.efuse = {OTP_RMAP: open_image(args.efuse_logical, 1024), OTP_RRAW: open_image(args.efuse_physical, 512)}
+        self.bad_path = args.flash + '.bad' if args.flash and args.nand else None
         self.bad = set()
         if self.bad_path and os.path.exists(self.bad_path):
             self.bad = {int(x) for x in open(self.bad_path).read().split()}
-        self.bad |= {int(x, 0) for x in a.bad_blocks.split(',') if x.strip()} if a.nand and a.bad_blocks else set()
+        self.bad |= {int(x, 0) for x in args.bad_blocks.split(',') if x.strip()} if args.nand and args.bad_blocks else set()
         self.save_bad()
-        self.regs_path = a.regs
-        self.regs = dict.fromkeys(NAND_REGS.values() if a.nand else ('sr1', 'sr2', 'sr3'), 0)
-        if a.regs and os.path.exists(a.regs):
-            for line in open(a.regs):
+        self.regs_path = args.regs
+        self.regs = dict.fromkeys(NAND_REGS.values() if args.nand else ('sr1', 'sr2', 'sr3'), 0)
+        if args.regs and os.path.exists(args.regs):
+            for line in open(args.regs):
                 if '=' in line:
                     name, value = line.split('=', 1)
                     self.regs[name.strip()] = int(value, 0)
-        if a.sr1 is not None and not a.nand:
-            self.regs['sr1'] = a.sr1
-        if a.nand_protect is not None and a.nand:
-            self.regs['a0'] = a.nand_protect
+        if args.sr1 is not None and not args.nand:
+            self.regs['sr1'] = args.sr1
+        if args.nand_protect is not None and args.nand:
+            self.regs['a0'] = args.nand_protect
         self.save_regs()
         self.floader = False      # False: boot ROM
         self.ram_frames = False   # RAM frames since the last EOT (a new flashloader)
@@ -157,7 +157,7 @@ class Board:
         return 0 <= off and off + n <= self.flash_size
 
     def bad_at(self, off):
-        return self.nand and off // (self.page * PAGES_PER_BLOCK) in self.bad
+        return self.nand and off // (self.page_size * PAGES_PER_BLOCK) in self.bad
 
     def program(self, off, data):
         if not self.protected():
@@ -168,7 +168,7 @@ class Board:
     def frame_size(self):
         if not self.usb:
             return 1024
-        return self.page if self.floader else 2048
+        return self.page_size if self.floader else 2048
 
     def length(self, b):
         """Length of the command at the start of b; None: not known yet; 0: not a command"""
@@ -204,7 +204,7 @@ class Board:
         if not self.floader or (addr >> 27 != 1 and not (self.usb and self.nand)):
             self.ram_frames = True   # RAM (outside 0x08000000-0x0FFFFFFF): nothing reads it back
             return bytes([ACK])
-        off = addr * self.page if self.usb and self.nand else addr - FLASH_BASE
+        off = addr * self.page_size if self.usb and self.nand else addr - FLASH_BASE
         if not self.in_flash(off, len(data)):
             return err(DEV_OVERRANGE)
         if self.bad_at(off):
@@ -227,15 +227,15 @@ class Board:
 
     def query(self, c):
         info = bytearray(128)
-        size, blocks = self.flash_size, self.flash_size // (self.page * PAGES_PER_BLOCK)
+        size, blocks = self.flash_size, self.flash_size // (self.page_size * PAGES_PER_BLOCK)
         mbit = size * 8 >> 20
         model = ('W25N%02dGV' % max(1, mbit >> 10)) if self.nand else ('W25Q%dJV' % mbit)
         struct.pack_into('<HHHBBH12s20s', info, 0, 0x8730, 0, 0x0100, int(self.nand), 0xEF,
                          0xAA21 if self.nand else 0x4000 | (size.bit_length() - 1),
                          b'Winbond'.ljust(12), model.encode().ljust(20))
-        struct.pack_into('<IHIIBHBBI', info, 42, self.page, 64 if self.nand else 0, PAGES_PER_BLOCK, blocks, 1,
+        struct.pack_into('<IHIIBHBBI', info, 42, self.page_size, 64 if self.nand else 0, PAGES_PER_BLOCK, blocks, 1,
                          20 if self.nand else 0, 0, 1, size)
-        return bytes([129]) + info + bytes([sum8(info)])
+        return bytes([QUERY]) + info + bytes([sum8(info)])
 
     # NOR (XModem) commands: off = address - 0x08000000
 
@@ -290,7 +290,7 @@ class Board:
 
     def page_check(self, c, i=1):
         page = u32(c, i)
-        if not self.in_flash(page * self.page, self.page):
+        if not self.in_flash(page * self.page_size, self.page_size):
             return page, err(DEV_OVERRANGE)
         return page, None
 
@@ -302,7 +302,7 @@ class Board:
         if block in self.bad and not c[1]:
             return err(DEV_NAND_BAD_BLOCK)
         if not self.protected():
-            block_size = self.page * PAGES_PER_BLOCK
+            block_size = self.page_size * PAGES_PER_BLOCK
             write_at(self.flash, block * block_size, b'\xff' * block_size)
             self.bad.discard(block)
             self.save_bad()
@@ -310,14 +310,14 @@ class Board:
 
     def dm_read(self, c):
         page, e = self.page_check(c)
-        if e or self.bad_at(page * self.page):
+        if e or self.bad_at(page * self.page_size):
             return e or err(DEV_NAND_BAD_BLOCK)
-        data = read_at(self.flash, page * self.page, self.page)
+        data = read_at(self.flash, page * self.page_size, self.page_size)
         return bytes([DM_READ]) + data + bytes([sum8(data)])
 
     def dm_chkbad(self, c):
         page, e = self.page_check(c)
-        return e or bytes([DM_CHKBAD, int(self.bad_at(page * self.page))])
+        return e or bytes([DM_CHKBAD, int(self.bad_at(page * self.page_size))])
 
     def dm_mkbad(self, c):
         page, e = self.page_check(c)
@@ -329,7 +329,7 @@ class Board:
 
     def dm_chkblk(self, c):
         page, e = self.page_check(c)
-        return e or bytes([DM_CHKBLK, int(self.bad_at(page * self.page))]) + bytes(16)
+        return e or bytes([DM_CHKBLK, int(self.bad_at(page * self.page_size))]) + bytes(16)
 
     def dm_rxsts(self, c):
         if c[1] != 0x0F or c[2] not in NAND_REGS:
@@ -346,9 +346,9 @@ class Board:
     def dm_chksm(self, c):
         page, end, count = u32(c, 1), u32(c, 5), u32(c, 9)
         total = 0
-        while count and page < end and self.in_flash(page * self.page, self.page):
-            if not self.bad_at(page * self.page):
-                total += sum32(read_at(self.flash, page * self.page, self.page))
+        while count and page < end and self.in_flash(page * self.page_size, self.page_size):
+            if not self.bad_at(page * self.page_size):
+                total += sum32(read_at(self.flash, page * self.page_size, self.page_size))
                 count -= 1
             page += 1
         return bytes([DM_CHKSM]) + (total & 0xFFFFFFFF).to_bytes(4, 'little')
@@ -411,27 +411,27 @@ def main():
     p.add_argument('--regs', help='status/feature register file')
     p.add_argument('--sr1', type=lambda s: int(s, 0), help='initial NOR status register 1')
     p.add_argument('--nand-protect', type=lambda s: int(s, 0), help='initial NAND protection register (0xA0)')
-    a = p.parse_args()
+    args = p.parse_args()
 
-    board = Board(a)
+    board = Board(args)
     master, slave = os.openpty()
     tty.setraw(slave)
     name = os.ttyname(slave)
     os.close(slave)
-    if os.path.islink(a.link):
-        os.unlink(a.link)
-    elif os.path.exists(a.link):
-        sys.exit('board.py: %s exists and is not a link' % a.link)
-    os.symlink(name, a.link)
+    if os.path.islink(args.link):
+        os.unlink(args.link)
+    elif os.path.exists(args.link):
+        sys.exit('board.py: %s exists and is not a link' % args.link)
+    os.symlink(name, args.link)
 
     def stop(signum, frame):
-        if os.path.islink(a.link) and os.readlink(a.link) == name:
-            os.unlink(a.link)
+        if os.path.islink(args.link) and os.readlink(args.link) == name:
+            os.unlink(args.link)
         sys.exit(0)
 
     signal.signal(signal.SIGTERM, stop)
     signal.signal(signal.SIGINT, stop)
-    print('ready', a.link, flush=True)
+    print('ready', args.link, flush=True)
     board.serve(master)
 
 
